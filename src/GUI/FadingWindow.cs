@@ -1,0 +1,152 @@
+using System.Collections.Generic;
+using UnityEngine;
+using WELRENIX.Input;
+using WELRENIX.Utility;
+
+
+namespace WELRENIX.GUI
+{
+    /// <summary>
+    /// Window that fades its FaderPanels in and out. Only panels that are active when a fade starts
+    /// take part.
+    /// </summary>
+    public class FadingWindow : GuiWindow
+    {
+        /// <summary>
+        /// Duration of fade time on showing or hiding.
+        /// </summary>
+        public float FadeTime = 1f;
+
+        public List<ObjectFader> FaderPanels = new List<ObjectFader>();
+
+        protected override void DoStart()
+        {
+            base.DoStart ();
+
+            // set the current state
+            if (m_state == WindowState.Hidden)
+            {
+                // When the window starts hidden, only active panels are made transparent. Inactive
+                // panels keep their alpha.
+                foreach (ObjectFader go in FaderPanels)
+                {
+                    if (go.gameObject.activeSelf)
+                        go.Alpha = 0f;
+                }
+            }
+        }
+
+        public override void Show()
+        {
+            // Show restarts the fade while animating in or out. Only a fully shown window ignores
+            // it.
+            if (m_state != WindowState.Showing)
+                StartShow();
+        }
+
+        public override void Hide()
+        {
+            if (m_state != WindowState.Hidden)
+                StartHide();
+        }
+
+        /// <summary>
+        /// Call this to show the dialog.
+        /// </summary>
+        protected virtual void StartShow()
+        {
+            m_state = WindowState.AnimatingIn;
+
+            // An empty panel list completes at once. Otherwise the first active panel alone
+            // carries the completion callback, so all panels are expected to share FadeTime.
+            if (FaderPanels.Count > 0)
+            {
+                bool one = false;
+                foreach (ObjectFader go in FaderPanels)
+                {
+                    if (go.gameObject.activeSelf)
+                    {
+                        go.FadeIn(FadeTime);
+                        
+                        if (!one)
+                        {
+                            one = true;
+                            go.FadeEnded = OnFadeInComplete;
+                        }
+                    }
+                }
+            }
+            else
+                ShowComplete();
+        }
+
+        private void OnFadeInComplete(IFader fader)
+        {
+            FaderPanels[0].FadeEnded = null;
+            m_state = WindowState.Showing;
+
+            ShowComplete();
+        }
+
+        /// <summary>
+        /// This callback is executed when showing is complete.
+        /// </summary>
+        protected virtual void ShowComplete()
+        {
+            m_state = WindowState.Showing;
+        }
+
+        /// <summary>
+        /// Call this to hide the dialog.
+        /// </summary>
+        protected virtual void StartHide()
+        {
+            m_state = WindowState.AnimatingOut;
+
+            if (FaderPanels.Count > 0)
+            {
+                bool one = false;
+                foreach (ObjectFader go in FaderPanels)
+                {
+                    if (go.gameObject.activeSelf)
+                    {
+                        go.FadeOut(FadeTime);
+
+                        if (!one)
+                        {
+                            one = true;
+                            go.FadeEnded = OnFadeOutComplete;
+                        }
+                    }
+                }
+            }
+            else
+                HideComplete();
+        }
+
+        private void OnFadeOutComplete(IFader fader)
+        {
+            FaderPanels[0].FadeEnded = null;
+            HideComplete();
+        }
+
+        /// <summary>
+        /// This callback is executed when hiding is complete.
+        /// </summary>
+        protected virtual void HideComplete()
+        {
+            m_state = WindowState.Hidden;
+        }
+
+        public virtual void SetAlpha(float val)
+        {
+            foreach (ObjectFader go in FaderPanels)
+            {
+                // The fader's coroutines are stopped before the alpha is forced, so a running fade
+                // does not carry on from the old value.
+                go.StopAllCoroutines();
+                go.Alpha = val;
+            }
+        }
+    }
+}

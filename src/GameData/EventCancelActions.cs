@@ -1,0 +1,10 @@
+using WELRENIX.EventSystem;
+using UnityEngine;
+
+namespace WELRENIX.GameData
+{
+	public class EventCancelActions : EventBase
+	{
+
+	}
+}
