@@ -20,7 +20,9 @@ namespace WELRENIX
 		{
 			Normal = 0,
 			Warning,
-			Error
+			Error,
+			Info,
+			Debug
 		}
 
 		public static bool Disabled { get; set; }

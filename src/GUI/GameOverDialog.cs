@@ -4,7 +4,6 @@ using WELRENIX.Main;
 using WELRENIX.GUI.Objects;
 using PC = WELRENIX.Input;
 using WELRENIX.Input.Keyboard;
-using WELRENIX.Save.Serializables;
 using WELRENIX.Scene.Handlers;
 
 namespace WELRENIX.GUI

@@ -3,9 +3,7 @@ using WELRENIX.GUI.Objects;
 using WELRENIX.Sound;
 using WELRENIX.Utility;
 using System.Xml.Serialization;
-using WELRENIX.Collections;
 using UnityEngine;
-using WELRENIX.Game;
 using WELRENIX.Main;
 
 namespace WELRENIX.GUI

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using WELRENIX.Collections;
 using WELRENIX.EventSystem;
 using WELRENIX.GameData.Serializables;
 using WELRENIX.GUI.Objects;

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using WELRENIX.Input;
 using WELRENIX.Input.Keyboard;
-using WELRENIX.Input.Mouse;
 using WELRENIX.GUI.Objects;
 using WELRENIX.Save;
 using WELRENIX.Settings;

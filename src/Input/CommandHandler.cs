@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using WELRENIX.Input.Commands;
 using WELRENIX.GameData;
 using WELRENIX.GameData.Serializables;
-using WELRENIX.Tools;
 using WELRENIX.Utility;
 using WELRENIX.Main;
 using WELRENIX.GUI;
@@ -167,7 +166,7 @@ namespace WELRENIX.Input
                     }
                     else
                     {
-                        EventManager.Instance.Post(new QueueActionEvent(new CallScriptFunction(id)));
+                        EventManager.Instance.Post(new QueueActionEvent(new List<Action> { new CallScriptFunction(id) }));
                     }
                 }
             }

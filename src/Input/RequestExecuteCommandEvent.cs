@@ -41,7 +41,7 @@ namespace WELRENIX.Input
 			SecondaryID = secondaryID;
 		}
 
-		public RequestExecuteCommandEvent(GameCommand command, string primaryID, string secondaryID)
+		public RequestExecuteCommandEvent(GameCommand command, string primaryID, string secondaryID = null)
 		{
 			Command = command;
 			PrimaryID = primaryID;

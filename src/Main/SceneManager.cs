@@ -17,6 +17,8 @@ using WELRENIX.Input;
 
 namespace WELRENIX.Main {
 
+	using Scene = WELRENIX.GameData.Serializables.Scene;
+
 	/// <summary>
 	/// Singleton that holds scene definitions keyed by ID. It tracks a single scene load at a time
 	/// and posts the enter and exit actions.

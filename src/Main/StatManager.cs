@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using WELRENIX.EventSystem;
 using WELRENIX.Save;
 using WELRENIX.Input;
-using WELRENIX.WELRENIX_Logging;
 using WELRENIX.GameData;
 using WELRENIX.GameData.Serializables;
 
@@ -331,7 +330,7 @@ namespace WELRENIX.Main
 				return retVal;
 
 			string itemNameToUse = interactionData.Flipped ? interactionData.SecondaryItem : interactionData.PrimaryItem;
-			Scene scene = SceneManager.Instance.GetScene(itemNameToUse);
+			GameData.Serializables.Scene scene = SceneManager.Instance.GetScene(itemNameToUse);
 			ItemInstance itemInstance = ItemManager.Instance.GetInstanceData(itemNameToUse);
 
 			foreach(Checklist current in Checklists.Values)

@@ -123,11 +123,26 @@ namespace WELRENIX.Save
             // Upgrade if we've got a new value
             if (m_persistedData.TurnCounters == null)
                 m_persistedData.TurnCounters = new List<TurnCounter>();
+            if (m_persistedData.TotalPlayTime == null)
+                m_persistedData.TotalPlayTime = new PlayTime();
             #endregion // Upgrade
+
+            // Play time runs every frame while a game is loaded.
+            Updater.Instance.RemoveDelegate(UpdatePlayTime);
+            Updater.Instance.AddDelegate(UpdatePlayTime);
 
             // Runs after the TurnCounters upgrade, so that list is non-null by then.
             TurnManager.Instance.Initialize();
             EventManager.Instance.PostImmediately(new SaveSystemInitialized(m_persistedData.Difficulty));
+        }
+
+        /// <summary>
+        /// Adds the frame's time to the play time of the loaded game.
+        /// </summary>
+        private void UpdatePlayTime()
+        {
+            if (m_persistedData != null)
+                m_persistedData.TotalPlayTime.Update(UnityEngine.Time.deltaTime);
         }
 
         /// <summary>
@@ -326,12 +341,13 @@ namespace WELRENIX.Save
         {
             SceneData data = null;
             // A miss on a non-empty id creates and stores a default entry with state "default", so
-            // later calls return that same object. An empty id on a miss returns null.
+            // later calls return that same object. An empty id on a miss, or no loaded game,
+            // returns null.
             if (Initialized && m_persistedData.SavedSceneData.ContainsKey(uniqueID))
             {
                 data = m_persistedData.SavedSceneData[uniqueID];
             }
-            else if (uniqueID != string.Empty)
+            else if (Initialized && uniqueID != string.Empty)
             {
                 data = new SceneData();
                 data.UniqueID = uniqueID;

@@ -1,12 +1,10 @@
 using WELRENIX.EventSystem;
 using WELRENIX.GameData;
-using WELRENIX.GameData.Interactions;
 using WELRENIX.GameData.Serializables;
 using WELRENIX.GUI;
 using WELRENIX.Input;
 using WELRENIX.Main;
 using WELRENIX.Save;
-using WELRENIX.Services.Parsing.Impl;
 using WELRENIX.Utility;
 using UnityEngine;
 

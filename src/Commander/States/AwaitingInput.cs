@@ -1,7 +1,6 @@
 using WELRENIX.Input;
 using WELRENIX.Input.Commands;
 using WELRENIX.Main;
-using WELRENIX.GameData.Interactions;
 using WELRENIX.Utility;
 using WELRENIX.GameData.Serializables;
 using WELRENIX.GameData;
@@ -9,7 +8,6 @@ using System.Collections.Generic;
 using WELRENIX.EventSystem;
 using WELRENIX.Save;
 using WELRENIX.GUI;
-using WELRENIX.Services.Parsing.Impl;
 using UnityEngine;
 
 namespace WELRENIX.Commander.States

@@ -1,6 +1,5 @@
 using WELRENIX.EventSystem;
 using WELRENIX.GameData;
-using WELRENIX.GameData.Interactions;
 using WELRENIX.GUI;
 using WELRENIX.Input;
 using WELRENIX.Main;

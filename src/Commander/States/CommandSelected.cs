@@ -124,7 +124,7 @@ namespace WELRENIX.Commander.States
         private void OnBackgroundClicked(BackgroundClickedEvent e)
         {
             // User clicked outside of an item, use the scene actions
-            Scene scene = SceneManager.Instance.CurrentScene;
+            GameData.Serializables.Scene scene = SceneManager.Instance.CurrentScene;
             if (scene != null)
             {
                 ExecuteCommand(scene.ID, null);

@@ -113,7 +113,7 @@ namespace WELRENIX.Commander.States
             }
 
             // User clicked outside of an item, use the scene actions
-            Scene scene = SceneManager.Instance.CurrentScene;
+            GameData.Serializables.Scene scene = SceneManager.Instance.CurrentScene;
             if (scene != null)
             {
                 if (e.DoubleClicked)

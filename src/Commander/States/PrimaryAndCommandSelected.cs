@@ -109,7 +109,7 @@ namespace WELRENIX.Commander.States
             // User clicked outside of an item, use the scene actions
             if (!e.DoubleClicked)
             {
-                Scene scene = SceneManager.Instance.CurrentScene;
+                GameData.Serializables.Scene scene = SceneManager.Instance.CurrentScene;
                 if (scene != null)
                 {
                     ExecuteCommand(PrimaryID, scene.ID);

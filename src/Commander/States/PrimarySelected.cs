@@ -109,7 +109,7 @@ namespace WELRENIX.Commander.States
                 SuperState.ChangeState(new NothingSelected(SuperState));
 
                 /* Change clicker to scene state */
-                Scene scene = SceneManager.Instance.CurrentScene;
+                GameData.Serializables.Scene scene = SceneManager.Instance.CurrentScene;
                 if (scene != null) GuiManager.Instance.Post<string>(GuiMessages.ShowPopupCommands, scene.ID);
             }
         }

@@ -4,7 +4,6 @@ using WELRENIX.Input;
 using WELRENIX.Main;
 
 using WELRENIX.Save;
-using WELRENIX.SpecialFX;
 using System.Xml.Serialization;
 using System;
 using WELRENIX.EventSystem;

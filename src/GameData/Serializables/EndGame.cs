@@ -14,7 +14,7 @@ namespace WELRENIX.GameData.Serializables
         {
             SaveSystem.Instance.Clear();
 
-            Scene.Handlers.SceneTransitionHandler sceneHandler = new Scene.Handlers.LoadSceneHandler("MainMenu", true, true, UILoadOption.Unload);
+            WELRENIX.Scene.Handlers.SceneTransitionHandler sceneHandler = new WELRENIX.Scene.Handlers.LoadSceneHandler("MainMenu", true, true, UILoadOption.Unload);
             sceneHandler.Start();
         }
     }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using WELRENIX.Debugger;
 using WELRENIX.Input;
 using WELRENIX.Save;
 
@@ -27,8 +26,8 @@ namespace WELRENIX.GameData.Serializables
                 }
                 catch(System.Exception exc)
                 {
-                    Debugger.Debugger.LogFormat(Debugger.Debugger.Severity.Warning, "GlobalStateAdd::Execute - Existing value of GlobalState {0} could not be converted to an integer value. Value set to 0.", global.ID);
-                    Debugger.Debugger.LogException(exc);
+                    Debugger.LogFormat(Debugger.Severity.Warning, "GlobalStateAdd::Execute - Existing value of GlobalState {0} could not be converted to an integer value. Value set to 0.", global.ID);
+                    Debugger.LogException(exc);
                 }
                 finally
                 {

@@ -1,4 +1,3 @@
-using WELRENIX.Debugger;
 using WELRENIX.GUI;
 using WELRENIX.Input;
 using WELRENIX.Main;

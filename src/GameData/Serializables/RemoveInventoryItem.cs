@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using WELRENIX.Debugger;
 using WELRENIX.Input;
 using WELRENIX.Main;
 

@@ -1,4 +1,3 @@
-using WELRENIX.Debugger;
 using WELRENIX.GameData.Serializables;
 using WELRENIX.Input;
 using System.Collections.Generic;

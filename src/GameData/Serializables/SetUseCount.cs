@@ -1,4 +1,3 @@
-using WELRENIX.Debugger;
 using WELRENIX.Input;
 using WELRENIX.Main;
 using System.Collections.Generic;

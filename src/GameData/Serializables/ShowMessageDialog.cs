@@ -4,12 +4,8 @@ using WELRENIX.Main;
 using WELRENIX.Scene.Handlers;
 using System;
 using System.Linq;
-using WELRENIX.Sound.Events;
 using WELRENIX.TransitionSystem;
-using WELRENIX.Main.Events;
-using WELRENIX.Serialization;
 using WELRENIX.EventSystem;
-using WELRENIX.Debugger;
 using UnityEngine;
 using System.Xml.Serialization;
 

@@ -1,13 +1,10 @@
-using WELRENIX.Debugger;
 using WELRENIX.GUI;
 using WELRENIX.Input;
 using WELRENIX.Main;
 using WELRENIX.Scene.Handlers;
 using System;
 using System.IO;
-using WELRENIX.Sound.Events;
 using WELRENIX.TransitionSystem;
-using WELRENIX.Main.Events;
 using UnityEngine;
 using System.Xml.Serialization;
 using WELRENIX.Utility;

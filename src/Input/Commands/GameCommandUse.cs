@@ -164,7 +164,7 @@ namespace WELRENIX.Input.Commands
                 return interactions;
 
             // Get the current scene
-            Scene currentScene = SceneManager.Instance.CurrentScene;
+            GameData.Serializables.Scene currentScene = SceneManager.Instance.CurrentScene;
             if (currentScene != null)
             {
                 SceneState sceneCurrentState = SceneManager.Instance.GetSceneCurrentState(currentScene.ID);

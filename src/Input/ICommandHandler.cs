@@ -1,0 +1,10 @@
+namespace WELRENIX.Input
+{
+	/// <summary>
+	/// The object that turns player commands into queued actions and runs them.
+	/// </summary>
+	public interface ICommandHandler
+	{
+		bool ActionsInProgress { get; }
+	}
+}

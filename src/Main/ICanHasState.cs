@@ -1,0 +1,13 @@
+using WELRENIX.GameData.Serializables;
+
+namespace WELRENIX.Main
+{
+	/// <summary>
+	/// An object of the world (item or scene) that has a unique id and a current state.
+	/// </summary>
+	public interface ICanHasState
+	{
+		string GetUniqueID();
+		ObjectState GetCurrentState();
+	}
+}

@@ -1,0 +1,11 @@
+namespace WELRENIX.Main
+{
+	/// <summary>
+	/// Any object that joins the GameController registry.
+	/// </summary>
+	public interface IWelrenixObject
+	{
+		string Name { get; set; }
+		bool Enabled { get; set; }
+	}
+}
