@@ -25,6 +25,8 @@ namespace WELRENIX.Host
 			Directory.CreateDirectory(Engine.PersistentDataPath);
 			Scenes.Register();
 			Prefabs.Register();
+			Application.LoadLevel(Scenes.Preload);
+			Settle();
 			Application.LoadLevel(Scenes.MainMenu);
 			Settle();
 		}
