@@ -20,7 +20,7 @@ namespace WELRENIX.Host
 		{
 			Engine.Reset();
 			Engine.ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Resources");
-			Engine.DataPath = Engine.ResourcesRoot;
+			Engine.DataPath = Path.Combine(Engine.ResourcesRoot, "Data");
 			Engine.PersistentDataPath = string.IsNullOrEmpty(saveDir) ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".welrenix") : saveDir;
 			Directory.CreateDirectory(Engine.PersistentDataPath);
 			Scenes.Register();
