@@ -38,6 +38,7 @@ namespace WELRENIX.Host
 			GameObject go = slot.gameObject;
 			go.AddComponent<BoxCollider>();
 			slot.CheckBox = go.AddComponent<WelrenixCheckbox>();
+			slot.OnClickSound = "slot_click";
 			slot.TitleLabel = Build.Label(go, "Title");
 			slot.DifficultyLabel = Build.Label(go, "Difficulty");
 			slot.PlayTimeLabel = Build.Label(go, "PlayTime");

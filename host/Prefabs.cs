@@ -17,14 +17,18 @@ namespace WELRENIX.Host
 
 		public static void Register()
 		{
+			RegisterActions();
 		}
 
 		private static GameObject BuildNewGame()
 		{
 			NewGameDialog dialog = Build.Window<NewGameDialog>("NewGameDialog");
 			GameObject go = dialog.gameObject;
-			dialog.Title = Build.Label(go, "Title");
+			dialog.Title = Build.Label(go, "Title", "New Game");
 			dialog.Message = Build.Label(go, "Message");
+			dialog.EasyMessage = "Easy difficulty.";
+			dialog.MedMessage = "Medium difficulty.";
+			dialog.HardMessage = "Hard difficulty.";
 			GameObject difficulty = Build.Object("Difficulty", go);
 			dialog.EasyCheckbox = Build.Checkbox(difficulty, "Easy", false, difficulty.transform);
 			dialog.MedCheckbox = Build.Checkbox(difficulty, "Medium", false, difficulty.transform);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using WELRENIX.Main;
+using WELRENIX.Utility;
 
 namespace WELRENIX.Host
 {
@@ -11,6 +12,56 @@ namespace WELRENIX.Host
 	{
 		public static void Register()
 		{
+			Engine.RegisterScene("Cell", () => Room("Cell",
+				Item("cell_door", "closed", "open"),
+				Item("cell_lamp", "lit", "dark"),
+				Item("cell_key", "default"),
+				Item("cell_bread", "default"),
+				Item("cell_cloak", "carried", "worn"),
+				Item("cell_handbook", "default"),
+				Prefabs.Animated(Item("cell_bell", "default")),
+				Item("cell_bed", "default")));
+			Engine.RegisterScene("Hall", () => Room("Hall",
+				Item("hall_chest", "closed", "open"),
+				Item("hall_door", "default"),
+				Item("hall_map", "default"),
+				Item("hall_rat", "default"),
+				Item("hall_gate", "locked")));
+		}
+
+		/// <summary>
+		/// A room: its WelrenixScene with the room's ID, the ground, the items given and the HUD.
+		/// </summary>
+		public static WelrenixScene Room(string id, params GameObject[] items)
+		{
+			WelrenixScene scene = Build.Component<WelrenixScene>("Scene");
+			scene.ID = id;
+			Build.Component<WelrenixGround>("Ground");
+			Prefabs.ActionsRoom();
+			GameObject room = Build.Object("Room");
+			foreach (GameObject item in items)
+			{
+				item.transform.parent = room.transform;
+			}
+			Hud();
+			return scene;
+		}
+
+		/// <summary>
+		/// An item of the room: a WelrenixSceneItem named by its unique ID, with an ItemGraphic child
+		/// for each state of its item.
+		/// </summary>
+		public static GameObject Item(string uniqueID, params string[] states)
+		{
+			WelrenixSceneItem item = Build.Component<WelrenixSceneItem>(uniqueID);
+			item.UniqueID = uniqueID;
+			item.gameObject.AddComponent<BoxCollider>();
+			item.gameObject.AddComponent<ObjectFader>();
+			foreach (string state in states)
+			{
+				Build.Component<ItemGraphic>(state, item.gameObject).StateID = state;
+			}
+			return item.gameObject;
 		}
 
 		/// <summary>
@@ -21,6 +72,7 @@ namespace WELRENIX.Host
 			Scenes.Dialogs(true);
 			GameObject hud = Build.Object("Hud");
 			Prefabs.PlayHud(hud);
+			Prefabs.ActionsHud(hud);
 			Prefabs.WindowsHud(hud);
 		}
 	}

@@ -2,6 +2,9 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using WELRENIX.GUI;
+using WELRENIX.Main;
+using WELRENIX.TransitionSystem;
 
 namespace WELRENIX.Host
 {
@@ -18,7 +21,6 @@ namespace WELRENIX.Host
 
 		public Session(string saveDir)
 		{
-			Engine.Reset();
 			Engine.ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Resources");
 			Engine.DataPath = Path.Combine(Engine.ResourcesRoot, "Data");
 			Engine.PersistentDataPath = string.IsNullOrEmpty(saveDir) ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".welrenix") : saveDir;
@@ -96,16 +98,23 @@ namespace WELRENIX.Host
 		}
 
 		/// <summary>
-		/// Runs frames until nothing is left to do: no coroutine, timer or scene load is pending.
+		/// Runs frames until nothing is left to do: no coroutine, timer or scene load is pending, no
+		/// transition runs and no window is fading in or out.
 		/// </summary>
 		private void Settle()
 		{
 			Engine.RunFrame();
-			for (int frame = 0; frame < MaxFrames && !Engine.IsIdle && !Engine.QuitRequested; frame++)
+			for (int frame = 0; frame < MaxFrames && Busy() && !Engine.QuitRequested; frame++)
 			{
 				Engine.RunFrame();
 			}
 			Engine.RunFrame();
+		}
+
+		private static bool Busy()
+		{
+			return !Engine.IsIdle || TransitionManager.Instance.CurrentTransition != null
+				|| GameController.Instance.GetObjects<GuiWindow>().Any(w => w.State == GuiWindow.WindowState.AnimatingIn || w.State == GuiWindow.WindowState.AnimatingOut);
 		}
 	}
 }

@@ -118,7 +118,7 @@ namespace WELRENIX.EventSystem
                         List<Delegate> itemsToClear = m_handlers[t];
                         foreach (Delegate i in m_handlers[t])
                         {
-                            if (i == handler)
+                            if (i.Equals(handler))
                             {
                                 itemsToClear.Remove(handler);
                                 break;

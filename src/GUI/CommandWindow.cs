@@ -67,7 +67,16 @@ namespace WELRENIX.GUI
                 return;
 
             if (isChecked)
+            {
+                // Picking another command replaces the one selected.
+                if (m_selected != null)
+                {
+                    m_updating = true;
+                    m_selected.IsChecked = false;
+                    m_updating = false;
+                }
                 m_selected = box;
+            }
             else if (box == m_selected)
                 m_selected = null;
             else

@@ -106,6 +106,9 @@ namespace WELRENIX.GUI
         private void AddSlot(GameSave save)
         {
             GameObject slotObject = GuiManager.Instance.GuiInterface.AddChild(SlotContainer, SaveSlotPrefab);
+            // Named by place in the list, the empty slot apart: "EmptySlot", "Slot1", "Slot2"...
+            int savedSlots = m_slots.FindAll(s => s.SaveInfo != null).Count;
+            slotObject.name = save == null ? "EmptySlot" : "Slot" + (savedSlots + 1);
             SaveSlot slot = slotObject.GetComponent<SaveSlot>();
             string prefix = (save != null && save.ID == "Autosave") ? WelrenixLocalization.Instance.GetUnkeyed("Autosave") : "";
 

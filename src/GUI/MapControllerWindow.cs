@@ -47,6 +47,7 @@ namespace WELRENIX.GUI
 			GuiManager.Instance.AddHandler(GuiMessages.MapHome, OnHome);
 			GuiManager.Instance.AddHandler<string>(GuiMessages.MapChangePanel, OnChangePanel);
 			GuiManager.Instance.AddHandler(GuiMessages.ResetMapPanels,OnResetMapPanels);
+			KeyConfig.Instance.AddHandler("map", (action, key) => OnToggleMap());
 		}
 
 		protected override void RemoveMessageHandlers()
@@ -61,6 +62,7 @@ namespace WELRENIX.GUI
 			GuiManager.Instance.RemoveHandler(GuiMessages.MapHome, OnHome);
 			GuiManager.Instance.RemoveHandler<string>(GuiMessages.MapChangePanel, OnChangePanel);
 			GuiManager.Instance.RemoveHandler(GuiMessages.ResetMapPanels, OnResetMapPanels);
+			KeyConfig.Instance.RemoveHandler("map");
 		}
 		private void OnResetMapPanels()
 		{

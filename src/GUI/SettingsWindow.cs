@@ -279,6 +279,7 @@ namespace WELRENIX.GUI
             // them, so the screen matches what was saved.
             SettingsManager.Instance.ResetAll();
             SettingsManager.Instance.Save();
+            KeyConfig.Instance.Initialize();
 
             // Update settings
 			UpdateSettings();

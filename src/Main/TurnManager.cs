@@ -63,7 +63,10 @@ namespace WELRENIX.Main
 				m_pendingTurns--;
 
 				foreach (TurnCounter counter in SaveSystem.Instance.Data.TurnCounters.ToArray())
-					TickCounter(counter);
+				{
+					if (m_counting.Contains(counter))
+						TickCounter(counter);
+				}
 
 				foreach (WelrenixScene scene in GameController.Instance.GetObjects<WelrenixScene>())
 					scene.OnTurn();
@@ -112,10 +115,16 @@ namespace WELRENIX.Main
 		private void OnTurnCountChanged(TurnCountChanged e)
 		{
 			if (e.Difference > 0)
+			{
+				// Counters made during this turn start counting with the next one.
+				if (m_pendingTurns == 0)
+					m_counting = new List<TurnCounter>(SaveSystem.Instance.Data.TurnCounters);
 				m_pendingTurns += e.Difference;
+			}
 		}
 
 		private int m_pendingTurns = 0;
+		private List<TurnCounter> m_counting = new List<TurnCounter>();
 
 		private static readonly TurnManager m_instance = new TurnManager();
 	}

@@ -133,6 +133,7 @@ namespace WELRENIX.Save
 
             // Runs after the TurnCounters upgrade, so that list is non-null by then.
             TurnManager.Instance.Initialize();
+            InventoryManager.Instance.Initialize();
             EventManager.Instance.PostImmediately(new SaveSystemInitialized(m_persistedData.Difficulty));
         }
 

@@ -48,6 +48,11 @@ namespace WELRENIX.Sound
         private List<ISoundClip> m_loadedClips = new List<ISoundClip>();
 
         /// <summary>
+        /// The loaded clips heard at the last update.
+        /// </summary>
+        private HashSet<ISoundClip> m_playingClips = new HashSet<ISoundClip>();
+
+        /// <summary>
         /// The object the clips add their audio sources to.
         /// </summary>
         public GameObject AudioSourceContainer
@@ -84,6 +89,12 @@ namespace WELRENIX.Sound
             foreach (ISoundClip clip in m_loadedClips.ToArray())
             {
                 clip.Update();
+
+                // Nothing sounds in the log otherwise: each clip tells when it starts and ends.
+                if (clip.isPlaying && m_playingClips.Add(clip))
+                    Debugger.LogFormat(Debugger.Severity.Info, "Sound {0} plays at volume {1:0.00}{2}", clip.ID, clip.Volume * clip.VolumeModifier, clip.Loop ? ", looping" : "");
+                else if (!clip.isPlaying && m_playingClips.Remove(clip))
+                    Debugger.LogFormat(Debugger.Severity.Info, "Sound {0} ends", clip.ID);
             }
         }
 
@@ -175,12 +186,15 @@ namespace WELRENIX.Sound
         public void OnClipUnloaded(ISoundClip clip)
         {
             m_loadedClips.Remove(clip);
+            if (m_playingClips.Remove(clip))
+                Debugger.LogFormat(Debugger.Severity.Info, "Sound {0} ends", clip.ID);
         }
 
         protected override void DoDestroy()
         {
             base.DoDestroy();
             m_loadedClips.Clear();
+            m_playingClips.Clear();
             m_clips.Clear();
         }
     }

@@ -179,13 +179,14 @@ namespace WELRENIX.Utility
 
 
 		/// <summary>
-		/// Returns an empty string for an unknown id or an empty list; targetName is not used here.
+		/// Returns an empty string for an unknown id or an empty list; "#1" in the message stands
+		/// for targetName.
 		/// </summary>
 		public string GetMessage( string id, string targetName )
 		{
 			List<string> messages;
 			if( !m_messageCollections.TryGetValue( id, out messages ) || messages == null || messages.Count == 0 ) return "";
-			else return messages[ Random.Range( 0, messages.Count ) ];
+			else return ReplaceNouns( messages[ Random.Range( 0, messages.Count ) ], "#1", targetName, false );
 		}
 
 		public string GetMessage( string id, string targetName, string secondary )

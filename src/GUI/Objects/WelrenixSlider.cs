@@ -31,5 +31,17 @@ namespace WELRENIX.GUI.Objects
 				}
 			}
 		}
+
+		/// <summary>
+		/// Click message of the interface: each click lowers the value by a quarter, from 0 back
+		/// to 1, as a drag would move the thumb.
+		/// </summary>
+		void OnClick()
+		{
+			if (!Enabled)
+				return;
+
+			SliderValue = m_value <= 0f ? 1f : m_value - 0.25f;
+		}
 	}
 }

@@ -3,7 +3,8 @@ using System.Xml.Serialization;
 namespace WELRENIX.GameData.Serializables
 {
 	/// <summary>
-	/// One saved inventory entry: the item instance, its category and whether it is equipped.
+	/// One saved inventory entry: the item instance, its category, how many of it are held and
+	/// whether it is equipped.
 	/// </summary>
 	public class InventoryItem
 	{
@@ -11,6 +12,8 @@ namespace WELRENIX.GameData.Serializables
 		public string ID { get; set; }
 		[XmlAttribute("category")]
 		public string Category { get; set; }
+		[XmlAttribute("quantity")]
+		public int Quantity { get; set; }
 		[XmlAttribute("equipped")]
 		public bool Equipped { get; set; }
 
@@ -18,6 +21,7 @@ namespace WELRENIX.GameData.Serializables
 		{
 			ID = string.Empty;
 			Category = "default";
+			Quantity = 1;
 			Equipped = false;
 		}
 
@@ -25,6 +29,7 @@ namespace WELRENIX.GameData.Serializables
 		{
 			ID = id;
 			Category = category;
+			Quantity = 1;
 			Equipped = false;
 		}
 	}

@@ -27,10 +27,20 @@ namespace WELRENIX.GameData.Serializables
 			if (Messages.Count > 0)
 				text = Messages[Random.Range(0, Messages.Count)];
 			else
-				text = DefaultStringGenerator.Instance.GetMessage(DefaultCase, GetTargetID(interactionData));
+				text = DefaultStringGenerator.Instance.GetMessage(DefaultCase, GetTargetName(interactionData));
 
 			if (!string.IsNullOrEmpty(text))
 				GuiManager.Instance.Post<string, bool>(GuiMessages.ShowItemText, text, ShowInRecord);
+		}
+
+		/// <summary>
+		/// The name of the target's current state, which the default message names.
+		/// </summary>
+		private string GetTargetName(InteractionData interactionData)
+		{
+			string targetID = GetTargetID(interactionData);
+			ObjectState state = targetID == interactionData.SecondaryItem ? interactionData.SecondaryCurrentState : interactionData.PrimaryCurrentState;
+			return state != null ? state.Name : targetID;
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using WELRENIX.EventSystem;
+using WELRENIX.GUI;
 using WELRENIX.GUI.Events;
 using WELRENIX.Main;
 using WELRENIX.TransitionSystem;
@@ -35,6 +36,7 @@ namespace WELRENIX.Scene.Handlers
 
 			EventManager.Instance.Subscribe<SceneChangeReadyEvent>(OnSceneChangeReady);
 			EventManager.Instance.Subscribe<SceneChangeCompleteEvent>(OnSceneChangeComplete);
+			m_previousScene = SceneManager.Instance.CurrentScene != null ? SceneManager.Instance.CurrentScene.ID : string.Empty;
 			SceneManager.Instance.ChangeScene(SceneName, m_skipEnterActions, m_skipExitActions);
 		}
 
@@ -56,6 +58,8 @@ namespace WELRENIX.Scene.Handlers
 			else if (m_uiOption == UILoadOption.Hide)
 				EventManager.Instance.PostImmediately(new SetUiVisibilityEvent(false));
 
+			// The map marks the new room once every object of the scene has started.
+			GuiManager.Instance.Post<string, string>(GuiMessages.RoomChange, theEvent.SceneID, m_previousScene);
 			TransitionManager.Instance.EndTransition();
 		}
 
@@ -64,5 +68,6 @@ namespace WELRENIX.Scene.Handlers
 		private UILoadOption m_uiOption;
 		private string m_transition;
 		private string m_exitState;
+		private string m_previousScene;
 	}
 }

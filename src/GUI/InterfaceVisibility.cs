@@ -1,0 +1,40 @@
+using UnityEngine;
+using WELRENIX.EventSystem;
+using WELRENIX.GUI.Events;
+using WELRENIX.Main;
+
+namespace WELRENIX.GUI
+{
+	/// <summary>
+	/// Sits on the root of the interface: it tells that the interface has loaded, and shows or
+	/// hides the interface objects under it as SetUiVisibilityEvent asks: the ones it names, or
+	/// all of them when it names none.
+	/// </summary>
+	public class InterfaceVisibility : WelrenixBase
+	{
+		protected override void DoAwake()
+		{
+			EventManager.Instance.Subscribe<SetUiVisibilityEvent>(OnSetUiVisibility);
+		}
+
+		protected override void DoStart()
+		{
+			EventManager.Instance.Post(new InterfaceLoadedEvent());
+		}
+
+		protected override void DoDestroy()
+		{
+			EventManager.Instance.Unsubscribe<SetUiVisibilityEvent>(OnSetUiVisibility);
+		}
+
+		private void OnSetUiVisibility(SetUiVisibilityEvent theEvent)
+		{
+			for (int i = 0; i < transform.childCount; i++)
+			{
+				Transform child = transform.GetChild(i);
+				if (theEvent.UIObjects == null || theEvent.UIObjects.Count == 0 || theEvent.UIObjects.Exists(name => name.Trim() == child.name))
+					child.gameObject.SetActive(theEvent.Visible);
+			}
+		}
+	}
+}
