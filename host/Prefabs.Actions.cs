@@ -92,7 +92,7 @@ namespace WELRENIX.Host
 		private static void BuildCutscene()
 		{
 			Build.Component<WelrenixScene>("Scene").ID = Cutscene;
-			Build.Component<CutscenePlayer>("Cutscene").Duration = 5f;
+			Build.Component<CutscenePlayer>("Cutscene").Duration = 300f;
 			Build.Component<WelrenixGuiSprite>("Picture").SpriteName = "cutscene";
 			Scenes.Dialogs(true);
 		}

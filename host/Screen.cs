@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using UnityEngine;
+using WELRENIX.GUI;
 using WELRENIX.GUI.Objects;
 using WELRENIX.Main;
 
@@ -72,6 +73,11 @@ namespace WELRENIX.Host
 		private static bool Show(GameObject go, int depth, StringBuilder text)
 		{
 			if (!go.activeSelf)
+			{
+				return false;
+			}
+			FadingWindow window = go.GetComponent<FadingWindow>();
+			if (window != null && window.FaderPanels.Count > 0 && window.FaderPanels.TrueForAll(p => p.Alpha <= 0f))
 			{
 				return false;
 			}

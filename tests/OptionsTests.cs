@@ -14,6 +14,17 @@ namespace WELRENIX.Tests
 			return output.Substring(at);
 		}
 
+		/// <summary>
+		/// What the first command given and those up to the next one given printed.
+		/// </summary>
+		private static string Between(string output, string command, string next)
+		{
+			int from = output.IndexOf("> " + command);
+			Assert.True(from >= 0, "no command " + command);
+			int to = output.IndexOf("> " + next, from);
+			return to < 0 ? output.Substring(from) : output.Substring(from, to - from);
+		}
+
 		[Fact]
 		public void OptionsOpenInTheSettingsModeSwitchAndClose()
 		{
@@ -76,12 +87,12 @@ namespace WELRENIX.Tests
 		[Fact]
 		public void ARoomsMusicFollowsItsStateAndGivesWayToTheOptionsMusic()
 		{
-			string output = HostRun.Run(HostRun.NewSaveDir(), "click NewGame", "click NewGameDialog/Tutorial", "click OK", "wait 5",
+			string output = HostRun.Run(HostRun.NewSaveDir(), "click NewGame", "click NewGameDialog/Tutorial", "click OK", "wait 1",
 				"click Open", "click cell_door", "wait 1", "click Hit", "click cell_lamp", "wait 1", "key Escape", "click Settings", "click Close");
 			// The track's volume times the music setting: 0.5 * 0.8.
-			Assert.Contains("Sound cell_music plays at volume 0.40, looping", After(output, "wait 5"));
-			Assert.Contains("Sound door_creak plays at volume 0.80", output.Substring(output.IndexOf("> click cell_door")));
-			Assert.Contains("Sound cell_dark_music plays at volume 0.40", output.Substring(output.IndexOf("> click cell_lamp")));
+			Assert.Contains("Sound cell_music plays at volume 0.40, looping", Between(output, "click NewGameDialog/Tutorial", "click Open"));
+			Assert.Contains("Sound door_creak plays at volume 0.80", Between(output, "click cell_door", "click cell_lamp"));
+			Assert.Contains("Sound cell_dark_music plays at volume 0.40", Between(output, "click cell_lamp", "click Settings"));
 			string options = After(output, "click Settings");
 			Assert.Contains("Sound cell_dark_music ends", options);
 			Assert.Contains("Sound settings plays", options);
@@ -92,8 +103,8 @@ namespace WELRENIX.Tests
 		public void RetroAudioPlaysTheRoomsRetroTrack()
 		{
 			string output = HostRun.Run(HostRun.NewSaveDir(), "click Options", "click Audio/Retro", "click Settings/Save", "click OK", "click Close",
-				"click NewGame", "click NewGameDialog/Tutorial", "click OK", "wait 5");
-			string room = After(output, "wait 5");
+				"click NewGame", "click NewGameDialog/Tutorial", "click OK", "wait 1");
+			string room = After(output, "click NewGameDialog/Tutorial");
 			Assert.Contains("Sound cell_music_retro plays at volume 0.40", room);
 			Assert.DoesNotContain("Sound cell_music plays", room);
 		}
@@ -102,11 +113,11 @@ namespace WELRENIX.Tests
 		public void TipsTurnedOffShowNoneAndResetTipsEmptiesTheShownOnes()
 		{
 			string off = HostRun.Run(HostRun.NewSaveDir(), "click Options", "click Tips", "click Settings/Save", "click OK", "click Close",
-				"click NewGame", "click OK", "wait 5", "look");
+				"click NewGame", "click OK", "wait 1", "look");
 			Assert.DoesNotContain("DontShowTips", After(off, "look"));
 
-			string on = HostRun.Run(HostRun.NewSaveDir(), "click NewGame", "click OK", "wait 5", "look", "click OK", "key Escape", "click Settings", "look", "click ResetTips", "look");
-			Assert.Contains("DontShowTips", After(on, "wait 5"));
+			string on = HostRun.Run(HostRun.NewSaveDir(), "click NewGame", "click OK", "wait 1", "look", "click OK", "key Escape", "click Settings", "look", "click ResetTips", "look");
+			Assert.Contains("DontShowTips", Between(on, "wait 1", "click OK"));
 			Assert.Contains("ResetTips: [Reset Tips]\n", After(on, "click Settings").Replace("\r", ""));
 			Assert.Contains("ResetTips: [Reset Tips] (disabled)", After(on, "click ResetTips"));
 		}

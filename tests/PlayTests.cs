@@ -18,123 +18,146 @@ namespace WELRENIX.Tests
 		private static readonly string[] NewGame = { "click NewGame", "click OK", "wait 3", "click Tips/SmallTip/Panel/OK", "wait 1" };
 
 		/// <summary>
-		/// A new game, then each click followed by a second of play, then a look at the screen.
+		/// A new game, then each click followed by a second of play; "look" shows the screen.
+		/// Returns the screens shown, in order.
 		/// </summary>
-		private static string Play(params string[] clicks)
+		private static string[] Play(params string[] clicks)
 		{
 			List<string> commands = new List<string>(NewGame);
 			foreach (string click in clicks)
 			{
 				commands.Add(click);
-				commands.Add("wait 1");
+				if (click != "look")
+				{
+					commands.Add("wait 1");
+				}
 			}
-			commands.Add("look");
-			return HostRun.Run(HostRun.NewSaveDir(), commands.ToArray());
+			string output = HostRun.Run(HostRun.NewSaveDir(), commands.ToArray()).Replace("\r", "");
+			string[] parts = output.Split("> look");
+			return parts[1..];
 		}
 
 		/// <summary>
-		/// The item text on the last screen shown.
+		/// The item text line of a screen.
 		/// </summary>
-		private static string Text(string output)
+		private static string Text(string screen)
 		{
-			string screen = output.Substring(output.LastIndexOf("> look"));
 			int start = screen.IndexOf("ItemText");
 			return screen.Substring(start, screen.IndexOf('\n', screen.IndexOf("Text: ", start)) - start);
 		}
 
-		[Theory]
-		[InlineData("A heavy wooden door. It is closed.", "click Examine", "click cell_door")]
-		[InlineData("Nothing here catches your eye.", "click Examine", "click Ground")]
-		[InlineData("Hitting the door would do no good.", "click Hit", "click cell_door")]
-		[InlineData("You knock the lamp. Its flame goes out.", "click Hit", "click cell_lamp")]
-		[InlineData("You call through the door. No one answers.", "click Speak", "click cell_door")]
-		[InlineData("The lamp does not answer.", "click Speak", "click cell_lamp")]
-		[InlineData("The door creaks open.", "click Open", "click cell_door")]
-		[InlineData("You can't open the lamp.", "click Open", "click cell_lamp")]
-		[InlineData("It is already closed.", "click Close", "click cell_door")]
-		[InlineData("You can't close the lamp.", "click Close", "click cell_lamp")]
-		[InlineData("The door is closed.", "click Go", "click cell_door")]
-		[InlineData("The lamp leads nowhere.", "click Go", "click cell_lamp")]
-		[InlineData("You eat the bread. It is very stale.", "click Eat", "click cell_bread")]
-		[InlineData("the door", "click Eat", "click cell_door")]
-		[InlineData("You turn down the wick until the flame dies.", "click Use", "click cell_lamp")]
-		[InlineData("Nothing happens.", "click Use", "click cell_door")]
-		[InlineData("The door creaks open.", "dclick cell_door")]
-		[InlineData("Nothing here catches your eye.", "dclick Ground")]
-		[InlineData("An oil lamp gives a dim light.", "click cell_lamp", "click Popup/Verbs/Examine")]
-		public void EachVerbShowsItsInteractionOrTheDefaultMessageWithTheObjectsName(string text, params string[] clicks)
+		/// <summary>
+		/// Runs each command (its clicks, then a look) and checks the item text it leaves.
+		/// </summary>
+		private static void Expect(params string[][] commands)
 		{
-			Assert.Contains(text.ToLowerInvariant(), Text(Play(clicks)).ToLowerInvariant());
+			List<string> clicks = new List<string>();
+			foreach (string[] command in commands)
+			{
+				clicks.AddRange(command[1..]);
+				clicks.Add("look");
+			}
+			string[] screens = Play(clicks.ToArray());
+			for (int i = 0; i < commands.Length; i++)
+			{
+				Assert.Contains(commands[i][0].ToLowerInvariant(), Text(screens[i]).ToLowerInvariant());
+			}
+		}
+
+		[Fact]
+		public void ExamineShowsTheObjectsOrTheRoomsText()
+		{
+			Expect(new[] { "A heavy wooden door. It is closed.", "click Examine", "click cell_door" },
+				new[] { "Nothing here catches your eye.", "click Examine", "click Ground" },
+				new[] { "An oil lamp gives a dim light.", "click cell_lamp", "click Popup/Verbs/Examine" });
+		}
+
+		[Fact]
+		public void EachVerbRunsItsInteractionOrTheDefaultMessageWithTheObjectsName()
+		{
+			Expect(new[] { "Hitting the door would do no good.", "click Hit", "click cell_door" },
+				new[] { "You knock the lamp. Its flame goes out.", "click Hit", "click cell_lamp" },
+				new[] { "You call through the door. No one answers.", "click Speak", "click cell_door" },
+				new[] { "The dark lamp does not answer.", "click Speak", "click cell_lamp" },
+				new[] { "You can't open the dark lamp.", "click Open", "click cell_lamp" },
+				new[] { "It is already closed.", "click Close", "click cell_door" },
+				new[] { "You can't close the dark lamp.", "click Close", "click cell_lamp" },
+				new[] { "The door is closed.", "click Go", "click cell_door" },
+				new[] { "The dark lamp leads nowhere.", "click Go", "click cell_lamp" },
+				new[] { "the door", "click Eat", "click cell_door" },
+				new[] { "You eat the bread. It is very stale.", "click Eat", "click cell_bread" },
+				new[] { "You turn up the wick. The lamp burns again.", "click Use", "click cell_lamp" },
+				new[] { "Nothing happens.", "click Use", "click cell_door" },
+				new[] { "The door creaks open.", "click Open", "click cell_door" });
+		}
+
+		[Fact]
+		public void ADoubleClickRunsTheObjectsOrTheRoomsCommand()
+		{
+			Expect(new[] { "The door creaks open.", "dclick cell_door" },
+				new[] { "Nothing here catches your eye.", "dclick Ground" });
 		}
 
 		[Fact]
 		public void ATakenItemShowsInTheInventoryAndIsNotTakenTwice()
 		{
-			string output = Play("click Take", "click cell_key", "look", "click Take", "click Inventory/Items/cell_key");
-			string taken = output.Substring(output.IndexOf("> look"));
-			Assert.Contains("You take the key.", taken);
-			Assert.Contains("Inventory\n    Items\n      cell_key: item key", taken.Replace("\r", ""));
-			Assert.Contains("You already have that.", Text(output));
-		}
-
-		[Theory]
-		[InlineData("The key does not fit the lock of the door.", "click cell_door")]
-		[InlineData("You hold it up to the lamp. It shows nothing new.", "click cell_lamp")]
-		[InlineData("You scratch a mark into the wall with the key.", "click Ground")]
-		[InlineData("You break the stale bread with the key.", "click Inventory/Items/cell_bread")]
-		public void AHeldItemIsUsedOnAnObjectByItsIdTypeAnyItemOrTheRoom(string text, string target)
-		{
-			Assert.Contains(text, Text(Play("click Take", "click cell_key", "click Take", "click cell_bread",
-				"click Use", "click Inventory/Items/cell_key", target)));
+			string[] screens = Play("click Take", "click cell_key", "look", "click Take", "click Inventory/Items/cell_key", "look");
+			Assert.Contains("You take the key.", screens[0]);
+			Assert.Contains("Inventory\n    Items\n      cell_key: item key", screens[0]);
+			Assert.Contains("You already have that.", Text(screens[1]));
 		}
 
 		[Fact]
-		public void TwoHeldItemsAreUsedInTheInverseOrderWhereTheDataAllowsIt()
+		public void AHeldItemIsUsedOnAnObjectByIdTypeAnyItemOrTheRoomAndInBothOrdersWhereAllowed()
 		{
-			Assert.Contains("You break the stale bread with the key.", Text(Play("click Take", "click cell_key", "click Take", "click cell_bread",
-				"click Use", "click Inventory/Items/cell_bread", "click Inventory/Items/cell_key")));
+			string[] take = { "You take the bread.", "click Take", "click cell_key", "click Take", "click cell_bread" };
+			string[] useKey = { "click Use", "click Inventory/Items/cell_key" };
+			Expect(take,
+				new[] { "Use the key with what?", useKey[0], useKey[1] },
+				new[] { "The key does not fit the lock of the door.", "click cell_door" },
+				new[] { "You hold it up to the lamp. It shows nothing new.", useKey[0], useKey[1], "click cell_lamp" },
+				new[] { "You scratch a mark into the wall with the key.", useKey[0], useKey[1], "click Ground" },
+				new[] { "You break the stale bread with the key.", useKey[0], useKey[1], "click Inventory/Items/cell_bread" },
+				new[] { "You break the stale bread with the key.", "click Use", "click Inventory/Items/cell_bread", "click Inventory/Items/cell_key" });
 		}
 
 		[Fact]
 		public void EquipAndUnequipGoThroughTheItemsOwnUse()
 		{
-			string output = Play("click Take", "click cell_cloak", "click Equip", "click Inventory/Items/cell_cloak", "wait 1", "look",
-				"click Unequip", "click Inventory/Items/cell_cloak", "wait 1", "look", "click Unequip", "click Inventory/Items/cell_cloak");
-			string[] screens = output.Replace("\r", "").Split("> look");
-			Assert.Contains("You put on the cloak.", screens[1]);
-			Assert.Contains("Equipped: \"equipped\"", screens[1]);
-			Assert.Contains("Image: sprite cloak_worn", screens[1]);
-			Assert.Contains("You take off the cloak.", screens[2]);
-			Assert.Contains("Equipped: \"\"", screens[2]);
-			Assert.Contains("Image: sprite cloak\n", screens[2]);
-			Assert.Contains("You are not wearing the cloak.", screens[3]);
+			string[] screens = Play("click Take", "click cell_cloak", "click Equip", "click Inventory/Items/cell_cloak", "wait 1", "look",
+				"click Unequip", "click Inventory/Items/cell_cloak", "wait 1", "look", "click Unequip", "click Inventory/Items/cell_cloak", "look");
+			Assert.Contains("You put on the cloak.", screens[0]);
+			Assert.Contains("Equipped: \"equipped\"", screens[0]);
+			Assert.Contains("Image: sprite cloak_worn", screens[0]);
+			Assert.Contains("You take off the cloak.", screens[1]);
+			Assert.Contains("Equipped: \"\"", screens[1]);
+			Assert.Contains("Image: sprite cloak\n", screens[1]);
+			Assert.Contains("You are not wearing the cloak.", screens[2]);
 		}
 
 		[Fact]
 		public void ObjectsAreSelectedPromptedAndCancelledAsThePlayerClicks()
 		{
-			string output = Play("click cell_door", "look", "click cell_door", "look",
-				"click Take", "click cell_key", "click Use", "click Inventory/Items/cell_key", "look", "key Mouse1");
-			string[] screens = output.Replace("\r", "").Split("> look");
-			Assert.Contains("cell_door: item door (selected)", screens[1]);
-			Assert.Contains("Popup\n    Verbs\n      Examine: ( )", screens[1]);
-			Assert.DoesNotContain("(selected)", screens[2]);
-			Assert.DoesNotContain("Popup", screens[2]);
-			Assert.Contains("Use the key with what?", screens[3]);
-			Assert.Contains("Use: (x)", screens[3]);
-			Assert.Contains("cell_key: item key (selected)", screens[3]);
-			Assert.DoesNotContain("(selected)", screens[4]);
-			Assert.DoesNotContain("(x)", screens[4]);
-			Assert.Contains("Text: \"\"", screens[4]);
+			string[] screens = Play("click cell_door", "look", "click cell_door", "look",
+				"click Take", "click cell_key", "click Use", "click Inventory/Items/cell_key", "look", "key Mouse1", "look");
+			Assert.Contains("cell_door: item door (selected)", screens[0]);
+			Assert.Contains("Popup\n    Verbs\n      Examine: ( )", screens[0]);
+			Assert.DoesNotContain("(selected)", screens[1]);
+			Assert.DoesNotContain("Popup", screens[1]);
+			Assert.Contains("Use: (x)", screens[2]);
+			Assert.Contains("cell_key: item key (selected)", screens[2]);
+			Assert.DoesNotContain("(selected)", screens[3]);
+			Assert.DoesNotContain("(x)", screens[3]);
+			Assert.Contains("Text: \"\"", screens[3]);
 		}
 
 		[Fact]
 		public void EachCommandsTurnCostCountsInTheSavedTurns()
 		{
-			string output = Play("click Examine", "click cell_door", "click Go", "click cell_lamp", "click Take", "click cell_key",
+			string[] screens = Play("click Examine", "click cell_door", "click Go", "click cell_lamp", "click Take", "click cell_key",
 				"key Escape", "click EscMenuDialog/Save", "click EmptySlot", "click LoadSaveWindow/Save",
-				"key Escape", "click EscMenuDialog/Load");
-			Assert.Contains("Turns: 2\"", output.Substring(output.LastIndexOf("> look")));
+				"key Escape", "click EscMenuDialog/Load", "look");
+			Assert.Contains("Turns: 2\"", screens[0]);
 		}
 
 		#region Use's lookup rules

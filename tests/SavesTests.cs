@@ -13,7 +13,7 @@ namespace WELRENIX.Tests
 	/// </summary>
 	public class SavesTests
 	{
-		private static readonly string[] NewGame = { "click NewGame", "click OK", "wait 3", "click Tips/SmallTip/Panel/OK" };
+		private static readonly string[] NewGame = { "click NewGame", "click NewGameDialog/Tutorial", "click OK", "wait 3" };
 
 		private static string[] Commands(string[] first, params string[] then)
 		{

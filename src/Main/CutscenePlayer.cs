@@ -1,4 +1,3 @@
-using System.Collections;
 using UnityEngine;
 using WELRENIX.EventSystem;
 using WELRENIX.GUI;
@@ -18,15 +17,25 @@ namespace WELRENIX.Main
 		public float Duration = 5f;
 
 		private bool m_playing = false;
+		private float m_endTime = 0f;
 
 		protected override void DoStart()
 		{
 			EventManager.Instance.Subscribe<SkipCutscene>(OnSkipCutscene);
 
 			m_playing = true;
+			m_endTime = Time.time + Duration;
 			EventManager.Instance.Post(new CutsceneStartedEvent());
 			GuiManager.Instance.Post(GuiMessages.ShowSkipCutsceneDialog);
-			StartCoroutine(Play());
+		}
+
+		/// <summary>
+		/// Ends the cutscene once its time has run out.
+		/// </summary>
+		protected override void DoUpdate()
+		{
+			if (m_playing && Time.time >= m_endTime)
+				Complete();
 		}
 
 		protected override void DoDestroy()
@@ -34,15 +43,8 @@ namespace WELRENIX.Main
 			EventManager.Instance.Unsubscribe<SkipCutscene>(OnSkipCutscene);
 		}
 
-		private IEnumerator Play()
-		{
-			yield return new WaitForSeconds(Duration);
-			Complete();
-		}
-
 		private void OnSkipCutscene(SkipCutscene theEvent)
 		{
-			StopAllCoroutines();
 			Complete();
 		}
 
