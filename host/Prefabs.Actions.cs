@@ -65,7 +65,7 @@ namespace WELRENIX.Host
 		}
 
 		/// <summary>
-		/// A spark that SpawnItem places at the Sparkle node of the room, or in front of the item.
+		/// A spark that SpawnItem places at the Sparkle node of the room.
 		/// </summary>
 		private static GameObject BuildSparkle()
 		{
@@ -76,10 +76,6 @@ namespace WELRENIX.Host
 		}
 
 		/// <summary>
-		/// The cutscene scene: its scene object, the cutscene player and the dialogs that offer the
-		/// skip; no HUD.
-		/// </summary>
-		/// <summary>
 		/// A puff of dust that SpawnItem places in front of the item it came from.
 		/// </summary>
 		private static GameObject BuildDust()
@@ -89,10 +85,14 @@ namespace WELRENIX.Host
 			return dust;
 		}
 
+		/// <summary>
+		/// The cutscene scene: its scene object, a five-minute cutscene and the dialogs that offer
+		/// the skip; no HUD.
+		/// </summary>
 		private static void BuildCutscene()
 		{
 			Build.Component<WelrenixScene>("Scene").ID = Cutscene;
-			Build.Component<CutscenePlayer>("Cutscene").Duration = 300f;
+			Build.Component<CutscenePlayer>("Cutscene");
 			Build.Component<WelrenixGuiSprite>("Picture").SpriteName = "cutscene";
 			Scenes.Dialogs(true);
 		}

@@ -98,17 +98,23 @@ namespace WELRENIX.Host
 		}
 
 		/// <summary>
-		/// Runs frames until nothing is left to do: no coroutine, timer or scene load is pending, no
-		/// transition runs and no window is fading in or out.
+		/// Frames in a row with nothing to do before the host takes the game as settled, so that
+		/// events posted for the next frame are dispatched too.
+		/// </summary>
+		private const int QuietFrames = 10;
+
+		/// <summary>
+		/// Runs frames until nothing is left to do: no timer, timed coroutine or scene load is
+		/// pending, no transition runs and no window is fading in or out.
 		/// </summary>
 		private void Settle()
 		{
-			Engine.RunFrame();
-			for (int frame = 0; frame < MaxFrames && Busy() && !Engine.QuitRequested; frame++)
+			int quiet = 0;
+			for (int frame = 0; frame < MaxFrames && quiet < QuietFrames && !Engine.QuitRequested; frame++)
 			{
 				Engine.RunFrame();
+				quiet = Busy() ? 0 : quiet + 1;
 			}
-			Engine.RunFrame();
 		}
 
 		private static bool Busy()

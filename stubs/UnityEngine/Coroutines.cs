@@ -52,7 +52,16 @@ namespace UnityEngine
 		private static readonly List<Coroutine> s_Routines = new List<Coroutine>();
 		private static readonly List<Tuple<MonoBehaviour, MethodInfo, float>> s_Invokes = new List<Tuple<MonoBehaviour, MethodInfo, float>>();
 
-		internal static bool Busy { get { return s_Routines.Count > 0 || s_Invokes.Count > 0; } }
+		internal static bool Busy { get { return s_Routines.Exists(Waiting) || s_Invokes.Count > 0; } }
+
+		/// <summary>
+		/// A routine that yields null polls for something else to happen; it keeps the engine busy
+		/// only while it waits on time, a load, or a routine that does.
+		/// </summary>
+		private static bool Waiting(Coroutine c)
+		{
+			return !c.m_Done && (c.m_WaitTime > Time.time || (c.m_WaitOp != null && !c.m_WaitOp.isDone) || (c.m_WaitFor != null && Waiting(c.m_WaitFor)));
+		}
 
 		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
 		{

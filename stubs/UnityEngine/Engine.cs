@@ -57,7 +57,7 @@ namespace UnityEngine
 			Event.s_Current = null;
 		}
 
-		/// <summary>No coroutine running, no Invoke, scene load, Start, destroy or key pending.</summary>
+		/// <summary>No timed or loading coroutine, no Invoke, scene load, Start, destroy or key pending.</summary>
 		public static bool IsIdle
 		{
 			get
