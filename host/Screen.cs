@@ -5,6 +5,7 @@ using UnityEngine;
 using WELRENIX.GUI;
 using WELRENIX.GUI.Objects;
 using WELRENIX.Main;
+using WELRENIX.Utility;
 
 namespace WELRENIX.Host
 {
@@ -76,8 +77,12 @@ namespace WELRENIX.Host
 			{
 				return false;
 			}
+			// A window whose panels have faded out, or an object faded out itself, shows nothing; a
+			// sprite keeps an alpha of its own.
 			FadingWindow window = go.GetComponent<FadingWindow>();
-			if (window != null && window.FaderPanels.Count > 0 && window.FaderPanels.TrueForAll(p => p.Alpha <= 0f))
+			ObjectFader fader = go.GetComponent<ObjectFader>();
+			if ((window != null && window.FaderPanels.Count > 0 && window.FaderPanels.TrueForAll(p => p.Alpha <= 0f))
+				|| (fader != null && fader.Alpha <= 0f && go.GetComponent<WelrenixGuiSprite>() == null))
 			{
 				return false;
 			}
@@ -111,10 +116,10 @@ namespace WELRENIX.Host
 			{
 				if (c is WelrenixLabel label) parts.Add("\"" + label.Text + "\"");
 				else if (c is WelrenixButton button) parts.Add("[" + button.Text + "]" + (button.Mode == WelrenixButton.ButtonMode.Disabled || !button.Enabled ? " (disabled)" : ""));
-				else if (c is WelrenixCheckbox box) parts.Add(box.IsChecked ? "(x)" : "( )");
+				else if (c is WelrenixCheckbox box) parts.Add((box.IsChecked ? "(x)" : "( )") + (box.Enabled ? "" : " (disabled)"));
 				else if (c is WelrenixSlider slider) parts.Add("slider " + slider.SliderValue.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture));
 				else if (c is WelrenixPopList list) parts.Add("list <" + list.Selection + "> of " + string.Join(", ", list.Items));
-				else if (c is WelrenixGuiSprite sprite) parts.Add("sprite " + sprite.SpriteName);
+				else if (c is WelrenixGuiSprite sprite && sprite.Enabled && sprite.Alpha > 0f) parts.Add("sprite " + sprite.SpriteName);
 				else if (c is WelrenixTexture texture) parts.Add(texture.Texture != null ? "picture" : "no picture");
 				else if (c is WelrenixItem item) parts.Add("item " + (item.CurrentState != null ? item.CurrentState.Name : "") + (item.isSelected ? " (selected)" : ""));
 			}

@@ -130,7 +130,7 @@ namespace WELRENIX.Tests
 			Assert.Contains("Equipped: \"equipped\"", screens[0]);
 			Assert.Contains("Image: sprite cloak_worn", screens[0]);
 			Assert.Contains("You take off the cloak.", screens[1]);
-			Assert.Contains("Equipped: \"\"", screens[1]);
+			Assert.DoesNotContain("Equipped:", screens[1]);
 			Assert.Contains("Image: sprite cloak\n", screens[1]);
 			Assert.Contains("You are not wearing the cloak.", screens[2]);
 		}
