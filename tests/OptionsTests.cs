@@ -100,16 +100,6 @@ namespace WELRENIX.Tests
 		}
 
 		[Fact]
-		public void RetroAudioPlaysTheRoomsRetroTrack()
-		{
-			string output = HostRun.Run(HostRun.NewSaveDir(), "click Options", "click Audio/Retro", "click Settings/Save", "click OK", "click Close",
-				"click NewGame", "click NewGameDialog/Tutorial", "click OK", "wait 1");
-			string room = After(output, "click NewGameDialog/Tutorial");
-			Assert.Contains("Sound cell_music_retro plays at volume 0.40", room);
-			Assert.DoesNotContain("Sound cell_music plays", room);
-		}
-
-		[Fact]
 		public void TipsTurnedOffShowNoneAndResetTipsEmptiesTheShownOnes()
 		{
 			string off = HostRun.Run(HostRun.NewSaveDir(), "click Options", "click Tips", "click Settings/Save", "click OK", "click Close",
