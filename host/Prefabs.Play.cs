@@ -14,8 +14,6 @@ namespace WELRENIX.Host
 	/// </summary>
 	public static partial class Prefabs
 	{
-		public static GameObject InventoryItem { get { return Build.Prefab(BuildInventoryItem); } }
-
 		public static void PlayHud(GameObject hud)
 		{
 			CommandWindow commands = Build.Component<CommandWindow>("Commands", hud);
@@ -32,7 +30,7 @@ namespace WELRENIX.Host
 
 			InventoryWindow inventory = Build.Component<InventoryWindow>("Inventory", hud);
 			inventory.ItemRoot = Build.Object("Items", inventory.gameObject);
-			inventory.ItemPrefab = InventoryItem;
+			inventory.ItemPrefab = Build.Prefab(BuildInventoryItem);
 		}
 
 		/// <summary>

@@ -11,7 +11,6 @@ namespace WELRENIX.Host
 	public static partial class Prefabs
 	{
 		public static GameObject LoadSave { get { return Build.Prefab(BuildLoadSave); } }
-		public static GameObject Slot { get { return Build.Prefab(BuildSaveSlot); } }
 		public static GameObject GameShutDown { get { return Build.Prefab(BuildGameShutDown); } }
 		public static GameObject EscDialog { get { return Build.Prefab(BuildEscDialog); } }
 		public static GameObject GameOver { get { return Build.Prefab(BuildGameOver); } }
@@ -21,7 +20,7 @@ namespace WELRENIX.Host
 			LoadSaveWindow window = Build.Window<LoadSaveWindow>("LoadSaveWindow");
 			GameObject go = window.gameObject;
 			window.Title = Build.Label(go, "Title");
-			window.SaveSlotPrefab = Slot;
+			window.SaveSlotPrefab = Build.Prefab(BuildSaveSlot);
 			window.SlotContainer = Build.Object("Slots", go);
 			window.SaveButton = Build.Button(go, "Save", "Save");
 			window.LoadButton = Build.Button(go, "Load", "Load");

@@ -12,8 +12,6 @@ namespace WELRENIX.Host
 	/// </summary>
 	public static partial class Prefabs
 	{
-		public static GameObject AchievementSlotPrefab { get { return Build.Prefab(BuildAchievementSlot); } }
-
 		/// <summary>
 		/// Adds the achievements and text page modes to the options window: a radio box under the
 		/// selector named as its window, and the window in ModeWindows, inactive until chosen.
@@ -25,7 +23,7 @@ namespace WELRENIX.Host
 			Build.Checkbox(selector, "Achievements", false, selector.transform, "Achievements");
 			AchievementsMenu achievements = Build.Window<AchievementsMenu>("Achievements", parent);
 			achievements.AchivementsFileName = "Achievements";
-			achievements.AchievementPrefab = AchievementSlotPrefab;
+			achievements.AchievementPrefab = Build.Prefab(BuildAchievementSlot);
 			achievements.SlotGrid = Build.Object("Slots", achievements.FaderPanels[0].gameObject);
 			achievements.gameObject.SetActive(false);
 			options.ModeWindows.Add(achievements);
@@ -109,11 +107,11 @@ namespace WELRENIX.Host
 			Build.MessageButton(panel, "Close", "Close", GuiMessages.HideMap);
 
 			MapPanelWindow cells = MapPanel(panel, "map_cells");
-			cells.StartingLocation = AddMapRoom(cells, "Cell", 0, 0);
+			cells.StartingLocation = AddMapRoom(cells, "Cell");
 			map.MapPanels.Add(cells);
 
 			MapPanelWindow keep = MapPanel(panel, "map_keep");
-			keep.StartingLocation = AddMapRoom(keep, "Hall", 0, 0);
+			keep.StartingLocation = AddMapRoom(keep, "Hall");
 			AddMapNote(keep, "note_hall_chest", "A chest, locked.", 20, 10);
 			map.MapPanels.Add(keep);
 		}
@@ -131,13 +129,12 @@ namespace WELRENIX.Host
 		}
 
 		/// <summary>
-		/// A room on a panel, named as its scene, with its "you are here" marker.
+		/// A room on a panel, named as its scene, at the panel's origin, with its "you are here" marker.
 		/// </summary>
-		private static MapLocation AddMapRoom(MapPanelWindow panel, string sceneID, float x, float y)
+		private static MapLocation AddMapRoom(MapPanelWindow panel, string sceneID)
 		{
 			MapLocation location = Build.Component<MapLocation>(sceneID, panel.transform.GetChild(0).gameObject);
 			location.UniqueID = sceneID;
-			location.transform.localPosition = new Vector3(x, y, 0);
 			Build.Label(location.gameObject, "Name", sceneID);
 			location.CurrentMarker = Build.Label(location.gameObject, "YouAreHere", "You are here").gameObject;
 			location.CurrentMarker.SetActive(false);

@@ -5,8 +5,8 @@ using WELRENIX.GUI.Objects;
 namespace WELRENIX.Host
 {
 	/// <summary>
-	/// The prefabs of the menu dialogs, each built once as an asset with its public fields wired as
-	/// the prefab file wires them.
+	/// The prefabs of the menu dialogs, each built as an asset with its public fields wired as the
+	/// prefab file wires them.
 	/// </summary>
 	public static partial class Prefabs
 	{

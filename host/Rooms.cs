@@ -32,10 +32,9 @@ namespace WELRENIX.Host
 		/// <summary>
 		/// A room: its WelrenixScene with the room's ID, the ground, the items given and the HUD.
 		/// </summary>
-		public static WelrenixScene Room(string id, params GameObject[] items)
+		public static void Room(string id, params GameObject[] items)
 		{
-			WelrenixScene scene = Build.Component<WelrenixScene>("Scene");
-			scene.ID = id;
+			Build.Component<WelrenixScene>("Scene").ID = id;
 			Build.Component<WelrenixGround>("Ground");
 			Prefabs.ActionsRoom();
 			GameObject room = Build.Object("Room");
@@ -44,7 +43,6 @@ namespace WELRENIX.Host
 				item.transform.parent = room.transform;
 			}
 			Hud();
-			return scene;
 		}
 
 		/// <summary>

@@ -19,9 +19,14 @@ namespace WELRENIX.Host
 		/// </summary>
 		private const int MaxFrames = 3000;
 
+		/// <summary>
+		/// Frames in a row with nothing to do before the host takes the game as settled, so that
+		/// events posted for the next frame are dispatched too.
+		/// </summary>
+		private const int QuietFrames = 10;
+
 		public Session(string saveDir)
 		{
-			Engine.ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Resources");
 			Engine.DataPath = Path.Combine(Engine.ResourcesRoot, "Data");
 			Engine.PersistentDataPath = string.IsNullOrEmpty(saveDir) ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".welrenix") : saveDir;
 			Directory.CreateDirectory(Engine.PersistentDataPath);
@@ -96,12 +101,6 @@ namespace WELRENIX.Host
 			Settle();
 			return !Engine.QuitRequested;
 		}
-
-		/// <summary>
-		/// Frames in a row with nothing to do before the host takes the game as settled, so that
-		/// events posted for the next frame are dispatched too.
-		/// </summary>
-		private const int QuietFrames = 10;
 
 		/// <summary>
 		/// Runs frames until nothing is left to do: no timer, timed coroutine or scene load is

@@ -140,17 +140,6 @@ namespace WELRENIX.Tests
 			Assert.Contains("Text: \"A chest, locked.\"", Look(loaded, 0));
 		}
 
-		[Fact]
-		public void MessageBoxOpensFromTheData()
-		{
-			string screen = Look(HostRun.Run(HostRun.NewSaveDir(), Play("click Hit", "click cell_handbook", "wait 2", "look")), 0);
-
-			Assert.Contains("MessageBox", screen);
-			Assert.Contains("Title: \"Handbook\"", screen);
-			Assert.Contains("Message: \"Rule one: look after this handbook.\"", screen);
-			Assert.Contains("Button3: [OK]", screen);
-		}
-
 		#region Rules, in process
 
 		[Fact]

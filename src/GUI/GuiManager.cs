@@ -90,7 +90,7 @@ namespace WELRENIX.GUI
 		private void Add(string message, Delegate handler)
 		{
 			Delegate existing;
-			if (m_handlers.TryGetValue(message, out existing) && existing != null)
+			if (m_handlers.TryGetValue(message, out existing))
 			{
 				if (existing.GetType() != handler.GetType())
 				{
@@ -108,7 +108,7 @@ namespace WELRENIX.GUI
 		private void Remove(string message, Delegate handler)
 		{
 			Delegate existing;
-			if (m_handlers.TryGetValue(message, out existing) && existing != null && existing.GetType() == handler.GetType())
+			if (m_handlers.TryGetValue(message, out existing) && existing.GetType() == handler.GetType())
 			{
 				Delegate rest = Delegate.Remove(existing, handler);
 				if (rest == null)
@@ -125,7 +125,7 @@ namespace WELRENIX.GUI
 		private D GetHandlers<D>(string message) where D : class
 		{
 			Delegate existing;
-			if (!m_handlers.TryGetValue(message, out existing) || existing == null)
+			if (!m_handlers.TryGetValue(message, out existing))
 				return null;
 
 			D handlers = existing as D;

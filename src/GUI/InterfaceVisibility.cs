@@ -32,7 +32,7 @@ namespace WELRENIX.GUI
 			for (int i = 0; i < transform.childCount; i++)
 			{
 				Transform child = transform.GetChild(i);
-				if (theEvent.UIObjects == null || theEvent.UIObjects.Count == 0 || theEvent.UIObjects.Exists(name => name.Trim() == child.name))
+				if (theEvent.UIObjects.Count == 0 || theEvent.UIObjects.Exists(name => name.Trim() == child.name))
 					child.gameObject.SetActive(theEvent.Visible);
 			}
 		}

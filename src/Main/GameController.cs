@@ -23,8 +23,7 @@ namespace WELRENIX.Main
 
 		public void RegisterObject(IWelrenixObject obj)
 		{
-			if (obj != null && !m_objects.Contains(obj))
-				m_objects.Add(obj);
+			m_objects.Add(obj);
 		}
 
 		public void UnregisterObject(IWelrenixObject obj)

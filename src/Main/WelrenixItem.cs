@@ -56,7 +56,7 @@ namespace WELRENIX.Main
 				{
 					StaticData = ItemManager.Instance.GetItem(SavedData.StaticID);
 					if(StaticData != null)
-						CurrentState = StaticData.States.Find(s => s.ID == SavedData.StateID);
+						CurrentState = StaticData.GetState(SavedData.StateID);
 				}
 
 				if(CurrentState == null)
@@ -138,7 +138,7 @@ namespace WELRENIX.Main
 			/// </summary>
 			public virtual bool ChangeState(string id, float duration = 0.5f)
 			{
-				ItemState state = StaticData != null ? StaticData.States.Find(s => s.ID == id) : null;
+				ItemState state = StaticData != null ? StaticData.GetState(id) : null;
 
 				if(state == null)
 				{

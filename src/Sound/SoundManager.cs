@@ -189,13 +189,5 @@ namespace WELRENIX.Sound
             if (m_playingClips.Remove(clip))
                 Debugger.LogFormat(Debugger.Severity.Info, "Sound {0} ends", clip.ID);
         }
-
-        protected override void DoDestroy()
-        {
-            base.DoDestroy();
-            m_loadedClips.Clear();
-            m_playingClips.Clear();
-            m_clips.Clear();
-        }
     }
 }

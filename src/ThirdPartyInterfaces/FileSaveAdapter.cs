@@ -21,7 +21,7 @@ namespace WELRENIX.ThirdPartyInterfaces
 		{
 			try
 			{
-				System.IO.Directory.CreateDirectory(info.Info.Directory);
+				Directory.CreateDirectory(info.Info.Directory);
 
 				XmlWriterSettings settings = new XmlWriterSettings();
 				settings.Indent = true;
@@ -93,7 +93,7 @@ namespace WELRENIX.ThirdPartyInterfaces
 		{
 			try
 			{
-				System.IO.Directory.CreateDirectory(Path.GetDirectoryName(fullPath));
+				Directory.CreateDirectory(Path.GetDirectoryName(fullPath));
 
 				XmlWriterSettings settings = new XmlWriterSettings();
 				settings.Indent = true;

@@ -37,7 +37,7 @@ namespace WELRENIX.TransitionSystem
 		/// Covers the screen. The fade to black is the only transition there is, so every id
 		/// gives one; target names the object the transition is about.
 		/// </summary>
-		public ITransition StartTransition( string transitionId, string target )
+		public void StartTransition( string transitionId, string target )
 		{
 			if( CurrentTransition == null )
 			{
@@ -59,8 +59,6 @@ namespace WELRENIX.TransitionSystem
 				if( isCovered && !m_ending )
 					EventManager.Instance.Post( new TransitionReadyEvent( CurrentTransition ) );
 			}
-
-			return CurrentTransition;
 		}
 
 		/// <summary>

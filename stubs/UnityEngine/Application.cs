@@ -55,11 +55,6 @@ namespace UnityEngine
 			Queue(IndexOf(name), name, true);
 		}
 
-		public static void LoadLevel(int index)
-		{
-			Queue(index, index.ToString(), true);
-		}
-
 		public static AsyncOperation LoadLevelAsync(string levelName)
 		{
 			return Queue(IndexOf(levelName), levelName, false);
@@ -106,7 +101,7 @@ namespace UnityEngine
 		/// <summary>Destroys the scene, builds the new one, then wakes its objects (fields are wired before Awake).</summary>
 		private static void Switch(int index)
 		{
-			Lifecycle.DestroyNow(Lifecycle.Live.FindAll(go => ReferenceEquals(go.transform.m_Parent, null) && !go.m_DontDestroy).ConvertAll(go => (Object)go));
+			Lifecycle.DestroyNow(Lifecycle.Roots.FindAll(go => !go.m_DontDestroy).ConvertAll(go => (Object)go));
 			s_LoadedLevelName = s_Scenes[index].Key;
 			Lifecycle.DeferAwake++;
 			try
@@ -118,14 +113,6 @@ namespace UnityEngine
 				Lifecycle.DeferAwake--;
 			}
 			Lifecycle.AwakenAll();
-		}
-
-		internal static void Reset()
-		{
-			s_Scenes.Clear();
-			s_Loads.Clear();
-			s_LoadedLevelName = string.Empty;
-			s_Quit = false;
 		}
 	}
 }

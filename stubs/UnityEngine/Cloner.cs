@@ -13,12 +13,8 @@ namespace UnityEngine
 	/// </summary>
 	internal static class Cloner
 	{
-		internal static Object Instantiate(Object original)
+		internal static GameObject Instantiate(GameObject go)
 		{
-			GameObject go = original as GameObject;
-			Component component = original as Component;
-			if (go == null && component == null) return original == null ? null : original.ShallowCopy();
-			if (go == null) go = component.gameObject;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			GameObject copy = CopyTree(go, null, map);
 			copy.name = go.name + "(Clone)";
@@ -27,7 +23,7 @@ namespace UnityEngine
 				if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map);
 			}
 			if (!copy.m_IsAsset) Lifecycle.AwakeAdded(copy);
-			return go == original ? copy : map[original];
+			return copy;
 		}
 
 		private static GameObject CopyTree(GameObject source, Transform parent, Dictionary<Object, Object> map)

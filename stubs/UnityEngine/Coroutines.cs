@@ -114,7 +114,6 @@ namespace UnityEngine
 
 		internal static void Stop(Coroutine c)
 		{
-			if (c == null) return;
 			c.m_Done = true;
 			s_Routines.Remove(c);
 		}
@@ -143,13 +142,6 @@ namespace UnityEngine
 				if (!call.Item1.m_Destroyed) Lifecycle.Call(call.Item1, call.Item2);
 			}
 			s_Invokes.RemoveAll(i => i.Item1.m_Destroyed);
-		}
-
-		internal static void Reset()
-		{
-			s_Routines.Clear();
-			s_Invokes.Clear();
-			Frame = 0;
 		}
 	}
 }

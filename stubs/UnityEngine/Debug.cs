@@ -18,11 +18,6 @@ namespace UnityEngine
 			Write(string.Empty, message);
 		}
 
-		public static void LogWarning(object message)
-		{
-			Write("[warning] ", message);
-		}
-
 		public static void LogWarning(object message, Object context)
 		{
 			Write("[warning] ", message);

@@ -7,21 +7,16 @@ namespace UnityEngine
 {
 	/// <summary>
 	/// The stand-in's own calls for the host: the frame loop, pressed keys, clicks, scene and prefab
-	/// builders, paths, and a reset for tests.
+	/// builders, and paths.
 	/// </summary>
 	public static class Engine
 	{
-		private static float s_FrameTime = 1f / 30f;
 		private static string s_ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Resources");
 		private static string s_DataPath = AppContext.BaseDirectory;
 		private static string s_PersistentDataPath = Path.Combine(Path.GetTempPath(), "UnityEngine.PersistentData");
 
-		/// <summary>Game time per frame (default 1/30 s).</summary>
-		public static float FrameTime
-		{
-			get { return s_FrameTime; }
-			set { s_FrameTime = value; }
-		}
+		/// <summary>Game time per frame: 1/30 s.</summary>
+		public static float FrameTime { get { return 1f / 30f; } }
 
 		/// <summary>
 		/// One frame: Start for scripts not yet started, Update, Invokes and coroutines whose time
@@ -31,8 +26,7 @@ namespace UnityEngine
 		public static void RunFrame()
 		{
 			Scheduler.Frame++;
-			Time.s_DeltaTime = s_FrameTime;
-			Input.s_Down.Clear();
+			Time.s_DeltaTime = FrameTime;
 			Input.s_Down.UnionWith(Input.s_Next);
 			Input.s_Next.Clear();
 			Lifecycle.CallStarts();
@@ -47,7 +41,7 @@ namespace UnityEngine
 			Application.Tick();
 			Lifecycle.ProcessDestroys();
 			Input.s_Down.Clear();
-			Time.s_Time += s_FrameTime;
+			Time.s_Time += FrameTime;
 		}
 
 		private static void OnGUI(Event e)
@@ -67,7 +61,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The key is down for the next frame only (GetKeyDown, GetKey, anyKeyDown, Event.current).</summary>
+		/// <summary>The key is down for the next frame only (GetKeyDown, anyKeyDown, Event.current).</summary>
 		public static void PressKey(KeyCode key)
 		{
 			Input.s_Next.Add(key);
@@ -77,7 +71,7 @@ namespace UnityEngine
 		public static void SendClick(GameObject go)
 		{
 			Lifecycle.SendMessage(go, "OnClick");
-			if (Object.IsAlive(go) && go.GetComponent<Collider>() != null) Lifecycle.SendMessage(go, "OnMouseUp");
+			if (go.GetComponent<Collider>() != null) Lifecycle.SendMessage(go, "OnMouseUp");
 		}
 
 		/// <summary>The GUI toolkit's OnDoubleClick message to every script on the object.</summary>
@@ -112,7 +106,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The folder Resources.Load reads.</summary>
+		/// <summary>The folder Resources.Load reads: by default "Resources" beside the program.</summary>
 		public static string ResourcesRoot
 		{
 			get { return s_ResourcesRoot; }
@@ -143,28 +137,7 @@ namespace UnityEngine
 		/// <summary>Live root objects (scene and DontDestroyOnLoad), in creation order.</summary>
 		public static IEnumerable<GameObject> SceneRoots
 		{
-			get { return Lifecycle.Live.FindAll(go => ReferenceEquals(go.transform.m_Parent, null)); }
-		}
-
-		/// <summary>
-		/// Drops every object (no OnDestroy; they then compare equal to null), pending work, keys,
-		/// registered scenes and prefabs, loaded assets, PlayerPrefs in memory and time. Paths and
-		/// FrameTime stay.
-		/// </summary>
-		public static void Reset()
-		{
-			Lifecycle.Reset();
-			Scheduler.Reset();
-			Application.Reset();
-			Resources.s_Prefabs.Clear();
-			Resources.s_Loaded.Clear();
-			PlayerPrefs.Reset();
-			Input.s_Next.Clear();
-			Input.s_Down.Clear();
-			Event.s_Current = null;
-			GUI.color = Color.White;
-			Time.s_Time = 0f;
-			Time.s_DeltaTime = 0f;
+			get { return Lifecycle.Roots; }
 		}
 	}
 }

@@ -98,26 +98,21 @@ namespace UnityEngine
 			return all.Length > 0 ? all[0] : null;
 		}
 
+		/// <summary>Depth first, this object first; inactive objects are skipped.</summary>
 		public T[] GetComponentsInChildren<T>() where T : Component
 		{
-			return GetComponentsInChildren<T>(false);
-		}
-
-		/// <summary>Depth first, this object first; without includeInactive, inactive objects are skipped.</summary>
-		internal T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
-		{
 			List<T> found = new List<T>();
-			Collect(this, includeInactive, found);
+			Collect(this, found);
 			return found.ToArray();
 		}
 
-		private static void Collect<T>(GameObject go, bool includeInactive, List<T> found) where T : Component
+		private static void Collect<T>(GameObject go, List<T> found) where T : Component
 		{
-			if (!includeInactive && !go.ActiveTree) return;
+			if (!go.ActiveTree) return;
 			found.AddRange(go.GetComponents<T>());
 			foreach (Transform child in go.m_Transform.m_Children)
 			{
-				Collect(child.m_GameObject, includeInactive, found);
+				Collect(child.m_GameObject, found);
 			}
 		}
 	}

@@ -115,24 +115,18 @@ namespace UnityEngine
 		public FilterMode filterMode { get; set; }
 	}
 
-	/// <summary>A texture that keeps its pixels; coordinates wrap, as with Unity's Repeat mode.</summary>
+	/// <summary>A texture of a given size; its pixels are not kept, as nothing is drawn.</summary>
 	public class Texture2D : Texture
 	{
-		private readonly Color[] m_Pixels;
-
 		public Texture2D(int width, int height)
 		{
 			m_Width = width;
 			m_Height = height;
-			m_Pixels = new Color[width * height];
 			filterMode = FilterMode.Bilinear;
 		}
 
 		public void SetPixel(int x, int y, Color color)
 		{
-			x = ((x % m_Width) + m_Width) % m_Width;
-			y = ((y % m_Height) + m_Height) % m_Height;
-			m_Pixels[y * m_Width + x] = color;
 		}
 
 		public void Apply()

@@ -25,11 +25,6 @@ namespace UnityEngine
 			return s_Down.Contains(key);
 		}
 
-		public static bool GetKey(KeyCode key)
-		{
-			return s_Down.Contains(key);
-		}
-
 		public static bool anyKeyDown { get { return s_Down.Count > 0; } }
 	}
 

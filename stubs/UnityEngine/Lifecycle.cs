@@ -27,6 +27,12 @@ namespace UnityEngine
 			if (!go.m_IsAsset) Live.Add(go);
 		}
 
+		/// <summary>The live objects without a parent, in creation order.</summary>
+		internal static List<GameObject> Roots
+		{
+			get { return Live.FindAll(go => ReferenceEquals(go.m_Transform.m_Parent, null)); }
+		}
+
 		#region Messages
 		/// <summary>The parameterless method of that name, of any access, declared on the type or a base below MonoBehaviour.</summary>
 		internal static MethodInfo Find(Type type, string name)
@@ -42,12 +48,10 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls the message if the script declares it; an exception is logged, as Unity does.</summary>
-		internal static bool Send(MonoBehaviour mb, string message)
+		internal static void Send(MonoBehaviour mb, string message)
 		{
 			MethodInfo m = Find(mb.GetType(), message);
-			if (m == null) return false;
-			Call(mb, m);
-			return true;
+			if (m != null) Call(mb, m);
 		}
 
 		internal static void Call(MonoBehaviour mb, MethodInfo m)
@@ -86,7 +90,7 @@ namespace UnityEngine
 			{
 				foreach (MonoBehaviour mb in Scripts(go))
 				{
-					if (mb.m_Started && !mb.m_Destroyed && go.activeInHierarchy) Send(mb, message);
+					if (mb.m_Started && go.activeInHierarchy) Send(mb, message);
 				}
 			}
 		}
@@ -122,10 +126,7 @@ namespace UnityEngine
 
 		internal static void AwakenAll()
 		{
-			foreach (GameObject go in Live.ToArray())
-			{
-				if (ReferenceEquals(go.m_Transform.m_Parent, null)) Awaken(go);
-			}
+			foreach (GameObject go in Roots) Awaken(go);
 		}
 
 		internal static bool StartPending
@@ -139,7 +140,7 @@ namespace UnityEngine
 			{
 				foreach (MonoBehaviour mb in Scripts(go))
 				{
-					if (mb.m_Awoken && !mb.m_Started && !mb.m_Destroyed && go.activeInHierarchy)
+					if (mb.m_Awoken && !mb.m_Started && go.activeInHierarchy)
 					{
 						mb.m_Started = true;
 						Send(mb, "Start");
@@ -217,25 +218,10 @@ namespace UnityEngine
 			}
 			foreach (Component c in doomed)
 			{
-				if (c is Transform && !c.m_GameObject.m_Destroyed) continue;
 				c.m_Destroyed = true;
 				if (c is MonoBehaviour) Scheduler.StopAll((MonoBehaviour)c);
 			}
 		}
 		#endregion
-
-		/// <summary>Forgets every object and pending destroy; the dropped objects read as destroyed.</summary>
-		internal static void Reset()
-		{
-			foreach (GameObject go in Live)
-			{
-				go.m_Destroyed = true;
-				go.m_Components.ForEach(c => c.m_Destroyed = true);
-			}
-			Live.Clear();
-			s_PendingDestroy.Clear();
-			AssetDepth = 0;
-			DeferAwake = 0;
-		}
 	}
 }

@@ -22,11 +22,6 @@ namespace UnityEngine
 			return Scheduler.Start(this, routine);
 		}
 
-		public void StopCoroutine(Coroutine routine)
-		{
-			Scheduler.Stop(routine);
-		}
-
 		public void StopAllCoroutines()
 		{
 			Scheduler.StopAll(this);

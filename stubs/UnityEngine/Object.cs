@@ -24,27 +24,16 @@ namespace UnityEngine
 			Lifecycle.QueueDestroy(obj);
 		}
 
-		/// <summary>Keeps the object (a GameObject, or the GameObject of a component) across scene loads.</summary>
+		/// <summary>Keeps the GameObject across scene loads.</summary>
 		public static void DontDestroyOnLoad(Object target)
 		{
-			GameObject go = target as GameObject ?? (target is Component ? ((Component)target).gameObject : null);
-			if (!ReferenceEquals(go, null))
-			{
-				go.m_DontDestroy = true;
-			}
+			((GameObject)target).m_DontDestroy = true;
 		}
 
-		/// <summary>Copies the object; a GameObject is copied with its whole tree (see Cloner).</summary>
+		/// <summary>Copies a GameObject with its whole tree (see Cloner).</summary>
 		public static Object Instantiate(Object original)
 		{
-			return Cloner.Instantiate(original);
-		}
-
-		internal Object ShallowCopy()
-		{
-			Object copy = (Object)MemberwiseClone();
-			copy.m_Destroyed = false;
-			return copy;
+			return Cloner.Instantiate((GameObject)original);
 		}
 
 		internal static bool IsAlive(Object o)

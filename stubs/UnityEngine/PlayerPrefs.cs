@@ -12,7 +12,7 @@ namespace UnityEngine
 	/// </summary>
 	public static class PlayerPrefs
 	{
-		internal const string FileName = "PlayerPrefs.txt";
+		private const string FileName = "PlayerPrefs.txt";
 		private static Dictionary<string, object> s_Values;
 
 		private static Dictionary<string, object> Values

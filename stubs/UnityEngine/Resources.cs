@@ -21,14 +21,14 @@ namespace UnityEngine
 
 	/// <summary>
 	/// Loads assets by path (without extension): prefabs from Engine.RegisterPrefab, text assets
-	/// from &lt;root&gt;/&lt;path&gt;.xml, .txt or any extension, audio clips from any file of that name.
+	/// from &lt;root&gt;/&lt;path&gt;.xml, .txt or any extension, audio clips (blank placeholders, one
+	/// second long) from any file of that name.
 	/// Returns null when nothing fits.
 	/// </summary>
 	public static class Resources
 	{
 		internal static readonly Dictionary<string, Func<GameObject>> s_Prefabs = new Dictionary<string, Func<GameObject>>(StringComparer.OrdinalIgnoreCase);
 		internal static readonly Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
-		private static readonly string[] s_AudioExtensions = { ".wav", ".ogg", ".mp3", ".aif", ".aiff" };
 
 		public static Object Load(string path)
 		{
@@ -49,10 +49,9 @@ namespace UnityEngine
 			string file = found == null ? FindFile(path) : null;
 			if (file != null)
 			{
-				bool audio = Array.IndexOf(s_AudioExtensions, Path.GetExtension(file).ToLowerInvariant()) >= 0;
-				if (systemTypeInstance == typeof(AudioClip) || (audio && systemTypeInstance.IsAssignableFrom(typeof(AudioClip))))
+				if (systemTypeInstance == typeof(AudioClip))
 				{
-					found = new AudioClip(Path.GetFileNameWithoutExtension(file), WavLength(file));
+					found = new AudioClip(Path.GetFileNameWithoutExtension(file), 1f);
 				}
 				else if (systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
 				{
@@ -82,10 +81,9 @@ namespace UnityEngine
 				dir = Match(Directory.Exists(dir) ? Directory.GetDirectories(dir) : new string[0], parts[i], p => Path.GetFileName(p));
 			}
 			if (dir == null || !Directory.Exists(dir)) return null;
-			List<string> files = new List<string>(Directory.GetFiles(dir));
-			files.RemoveAll(f => f.EndsWith(".meta", StringComparison.OrdinalIgnoreCase));
-			files.Sort((a, b) => Rank(a).CompareTo(Rank(b)));
-			return Match(files.ToArray(), parts[parts.Length - 1], f => Path.GetFileNameWithoutExtension(f));
+			string[] files = Directory.GetFiles(dir);
+			Array.Sort(files, (a, b) => Rank(a).CompareTo(Rank(b)));
+			return Match(files, parts[parts.Length - 1], f => Path.GetFileNameWithoutExtension(f));
 		}
 
 		private static int Rank(string file)
@@ -103,24 +101,6 @@ namespace UnityEngine
 				if (loose == null && string.Equals(key(c), name, StringComparison.OrdinalIgnoreCase)) loose = c;
 			}
 			return loose;
-		}
-
-		/// <summary>Seconds of sound in a PCM WAV file; 1 second for anything else (blank placeholders).</summary>
-		private static float WavLength(string file)
-		{
-			byte[] data = File.ReadAllBytes(file);
-			int byteRate = 0;
-			bool riff = data.Length >= 12 && System.Text.Encoding.ASCII.GetString(data, 0, 4) == "RIFF";
-			for (long at = 12; riff && at + 8 <= data.Length; )
-			{
-				string id = System.Text.Encoding.ASCII.GetString(data, (int)at, 4);
-				int size = BitConverter.ToInt32(data, (int)at + 4);
-				if (id == "fmt " && at + 20 <= data.Length) byteRate = BitConverter.ToInt32(data, (int)at + 16);
-				if (id == "data" && byteRate > 0) return (float)size / byteRate;
-				if (size < 0) break;
-				at += 8L + size + (size & 1);
-			}
-			return 1f;
 		}
 	}
 }

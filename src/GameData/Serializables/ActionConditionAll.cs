@@ -13,12 +13,6 @@ namespace WELRENIX.GameData.Serializables
 	[GameDataSerializable]
 	public class ActionCondition
 	{
-		/// <summary>
-		/// With no ID, the target is the primary object when set, else the secondary one, as for
-		/// actions.
-		/// </summary>
-		public bool Primary = false;
-
 		public virtual bool Evaluate(InteractionData interactionData)
 		{
 			return true;
@@ -27,18 +21,6 @@ namespace WELRENIX.GameData.Serializables
 		public virtual List<string> SanityCheck()
 		{
 			return new List<string>();
-		}
-
-		protected string GetTargetID(InteractionData interactionData, string id)
-		{
-			string targetID = id;
-			if (string.IsNullOrEmpty(targetID) && interactionData != null)
-			{
-				targetID = interactionData.PrimaryItem;
-				if (!Primary && !string.IsNullOrEmpty(interactionData.SecondaryItem))
-					targetID = interactionData.SecondaryItem;
-			}
-			return targetID;
 		}
 	}
 
@@ -103,69 +85,19 @@ namespace WELRENIX.GameData.Serializables
 
 		public override bool Evaluate(InteractionData interactionData)
 		{
-			string targetID = GetTargetID(interactionData, ObjectID);
-
-			ItemInstance item = ItemManager.Instance.GetInstanceData(targetID);
+			ItemInstance item = ItemManager.Instance.GetInstanceData(ObjectID);
 			if (item != null)
 				return item.StateID == State;
 
-			SceneData scene = SceneManager.Instance.GetSavedSceneData(targetID);
+			SceneData scene = SceneManager.Instance.GetSavedSceneData(ObjectID);
 			return scene != null && scene.StateID == State;
 		}
 
 		public override List<string> SanityCheck()
 		{
 			List<string> errors = new List<string>();
-			if (!string.IsNullOrEmpty(ObjectID) && ItemManager.Instance.GetInstanceData(ObjectID) == null && SceneManager.Instance.GetScene(ObjectID) == null)
+			if (ItemManager.Instance.GetInstanceData(ObjectID) == null && SceneManager.Instance.GetScene(ObjectID) == null)
 				errors.Add("ObjectStateCondition - Item or Scene " + ObjectID + " not found.");
-			return errors;
-		}
-	}
-
-	/// <summary>
-	/// Holds when the player carries the item instance ID.
-	/// </summary>
-	public class InventoryCondition : ActionCondition
-	{
-		[XmlElement("ID")]
-		public string ItemID = string.Empty;
-
-		public override bool Evaluate(InteractionData interactionData)
-		{
-			string targetID = GetTargetID(interactionData, ItemID);
-			return InventoryManager.Instance.GetInventoryItem(targetID) != null;
-		}
-
-		public override List<string> SanityCheck()
-		{
-			List<string> errors = new List<string>();
-			if (!string.IsNullOrEmpty(ItemID) && ItemManager.Instance.GetInstanceData(ItemID) == null)
-				errors.Add("InventoryCondition - Item " + ItemID + " not found.");
-			return errors;
-		}
-	}
-
-	/// <summary>
-	/// Holds when the use count of the item instance ID is Value.
-	/// </summary>
-	public class UseCountCondition : ActionCondition
-	{
-		[XmlElement("ID")]
-		public string ItemID = string.Empty;
-		public int Value = 0;
-
-		public override bool Evaluate(InteractionData interactionData)
-		{
-			string targetID = GetTargetID(interactionData, ItemID);
-			ItemInstance item = ItemManager.Instance.GetInstanceData(targetID);
-			return item != null && item.UseCount == Value;
-		}
-
-		public override List<string> SanityCheck()
-		{
-			List<string> errors = new List<string>();
-			if (!string.IsNullOrEmpty(ItemID) && ItemManager.Instance.GetInstanceData(ItemID) == null)
-				errors.Add("UseCountCondition - Item " + ItemID + " not found.");
 			return errors;
 		}
 	}

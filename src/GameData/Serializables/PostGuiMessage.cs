@@ -8,7 +8,6 @@ namespace WELRENIX.GameData.Serializables
         public string Name; // Name of the GUI Message
         public string Parameter1 = null; // Parameter 1
         public string Parameter2 = null; // Parameter 2
-        public string Parameter3 = null; // Parameter 3
 
         public override void Execute(InteractionData interactionData)
         {
@@ -32,11 +31,7 @@ namespace WELRENIX.GameData.Serializables
                 else
                 {
                     string param2 = Parameter2.Replace("#instance", targetID);
-                    // A third parameter posts the three-string messages, e.g. ShowMessageBox.
-                    if (Parameter3 == null)
-                        GuiManager.Instance.Post<string, string>(Name, param1, param2);
-                    else
-                        GuiManager.Instance.Post<string, string, string>(Name, param1, param2, Parameter3.Replace("#instance", targetID));
+                    GuiManager.Instance.Post<string, string>(Name, param1, param2);
                 }
             }
         }

@@ -23,12 +23,10 @@ namespace WELRENIX.GameData.Serializables
 
 		public override void Execute(InteractionData interactionData)
 		{
+			// An unknown clip is logged by the SoundManager.
 			ISoundClip clip = SoundManager.Instance.GetOrLoadClip(Name);
 			if (clip == null)
-			{
-				Debugger.LogFormat(Debugger.Severity.Warning, "UpdateAudio - Sound clip {0} not found.", Name);
 				return;
-			}
 
 			clip.Loop = Loop;
 			clip.Volume = Volume;

@@ -15,7 +15,7 @@ namespace WELRENIX.Scene.Handlers
 	{
 		public LoadSceneHandler(string sceneName, bool skipEnterActions, bool skipExitActions, UILoadOption uiOption, string transition = null, string exitState = null)
 		{
-			SceneName = sceneName;
+			m_sceneName = sceneName;
 			m_skipEnterActions = skipEnterActions;
 			m_skipExitActions = skipExitActions;
 			m_uiOption = uiOption;
@@ -37,7 +37,7 @@ namespace WELRENIX.Scene.Handlers
 			EventManager.Instance.Subscribe<SceneChangeReadyEvent>(OnSceneChangeReady);
 			EventManager.Instance.Subscribe<SceneChangeCompleteEvent>(OnSceneChangeComplete);
 			m_previousScene = SceneManager.Instance.CurrentScene != null ? SceneManager.Instance.CurrentScene.ID : string.Empty;
-			SceneManager.Instance.ChangeScene(SceneName, m_skipEnterActions, m_skipExitActions);
+			SceneManager.Instance.ChangeScene(m_sceneName, m_skipEnterActions, m_skipExitActions);
 		}
 
 		private void OnSceneChangeReady(SceneChangeReadyEvent theEvent)
@@ -63,6 +63,7 @@ namespace WELRENIX.Scene.Handlers
 			TransitionManager.Instance.EndTransition();
 		}
 
+		private string m_sceneName;
 		private bool m_skipEnterActions;
 		private bool m_skipExitActions;
 		private UILoadOption m_uiOption;

@@ -6,8 +6,6 @@ namespace WELRENIX.Scene.Handlers
 	/// </summary>
 	public abstract class SceneTransitionHandler
 	{
-		public string SceneName { get; protected set; }
-
 		public abstract void Start();
 	}
 }
