@@ -63,12 +63,13 @@ namespace WELRENIX.Host
 		}
 
 		/// <summary>
-		/// The HUD every room has.
+		/// The HUD every room has, with the player, "self", in its "thyself" window.
 		/// </summary>
 		public static void Hud()
 		{
 			Scenes.Dialogs(true);
 			GameObject hud = Build.Object("Hud");
+			Item("self", "default").transform.parent = Build.Object("thyself", hud).transform;
 			Prefabs.PlayHud(hud);
 			Prefabs.ActionsHud(hud);
 			Prefabs.WindowsHud(hud);

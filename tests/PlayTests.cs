@@ -125,7 +125,8 @@ namespace WELRENIX.Tests
 		public void EquipAndUnequipGoThroughTheItemsOwnUse()
 		{
 			string[] screens = Play("click Take", "click cell_cloak", "click Equip", "click Inventory/Items/cell_cloak", "wait 1", "look",
-				"click Unequip", "click Inventory/Items/cell_cloak", "wait 1", "look", "click Unequip", "click Inventory/Items/cell_cloak", "look");
+				"click Unequip", "click Inventory/Items/cell_cloak", "wait 1", "look", "click Unequip", "click Inventory/Items/cell_cloak", "look",
+				"click Use", "dclick Inventory/Items/cell_cloak", "look");
 			Assert.Contains("You put on the cloak.", screens[0]);
 			Assert.Contains("Equipped: \"equipped\"", screens[0]);
 			Assert.Contains("Image: sprite cloak_worn", screens[0]);
@@ -133,6 +134,8 @@ namespace WELRENIX.Tests
 			Assert.DoesNotContain("Equipped:", screens[1]);
 			Assert.Contains("Image: sprite cloak\n", screens[1]);
 			Assert.Contains("You are not wearing the cloak.", screens[2]);
+			// A double click on the held item while Use waits uses it by itself, "self" being the player.
+			Assert.Contains("You put on the cloak.", screens[3]);
 		}
 
 		[Fact]
@@ -202,6 +205,7 @@ namespace WELRENIX.Tests
 			items.Items.Add(Thing("box", "", Use("key", null, InverseType.only, "inverse only")));
 			items.Items.Add(Thing("lamp", "", Use("self", null, InverseType.no, "by itself")));
 			items.Items.Add(Thing("stone", ""));
+			items.Items.Add(Thing("self", ""));
 			ItemManager.Instance.Initialize(items);
 			List<ItemInstance> instances = new List<ItemInstance>();
 			foreach (Item item in items.Items)

@@ -91,18 +91,18 @@ namespace WELRENIX.Commander.States
 		}
 		
         /// <summary>
-        /// GetInteraction may rewrite primary and secondary in interactionData, as Use, Equip and
-        /// Unequip do, so the default message is read first, from the objects as given.
+        /// GetInteraction may rewrite primary and secondary in interactionData, as Equip and
+        /// Unequip do. The default message is read afterwards from the rewritten data.
         /// </summary>
         protected void ExecuteCommand(GameCommand command, string primaryID = null, string secondaryID = null)
 		{
             // Create the InteractionData, which will be updated as needed.
             InteractionData interactionData = new InteractionData(primaryID, secondaryID, command.Command, command.TurnCost);
 
-            // Get the default statement in case needed.
-            string defaultStatement = command.GetDefaultMessage(interactionData);
             // Get the appropriate Interaction
             Interaction inter = command.GetInteraction(interactionData);
+            // Get the default statement in case needed.
+            string defaultStatement = command.GetDefaultMessage(interactionData);
 
 		    List<Action> actions = new List<Action>();
 

@@ -42,8 +42,7 @@ namespace WELRENIX.GameData.Serializables
 		}
 
 		/// <summary>
-		/// Interactions for the command whose activator is the object in the given state; a null
-		/// state stands for "self".
+		/// Interactions for the command whose activator is the object in the given state.
 		/// </summary>
 		public List<Interaction> GetInteractionWithItem(CommandType command, ObjectState activatorState)
 		{
@@ -53,12 +52,7 @@ namespace WELRENIX.GameData.Serializables
 				if (interaction.Command != command || string.IsNullOrEmpty(interaction.Activator))
 					continue;
 
-				if (activatorState == null)
-				{
-					if (interaction.Activator == "self")
-						interactions.Add(interaction);
-				}
-				else if (IsStateOf(interaction.Activator, activatorState) &&
+				if (IsStateOf(interaction.Activator, activatorState) &&
 					(string.IsNullOrEmpty(interaction.ActivatorState) || interaction.ActivatorState == activatorState.ID))
 				{
 					interactions.Add(interaction);

@@ -38,7 +38,8 @@ namespace WELRENIX.Input.Commands
 						if (eActions.Where (act => act is UnEquipItem).Count () > 0) {
 							interaction = useInt;
 							// Secondary is set from PrimaryItem before primary is overwritten, or
-							// the item would be lost. The caller's data is changed.
+							// the item would be lost. The caller's data is changed, so its later
+							// default message sees 'self' as primary.
 							interactionData.SetSecondaryObject (interactionData.PrimaryItem);
 							interactionData.SetPrimaryObject ("self");
 						}

@@ -94,10 +94,6 @@ namespace WELRENIX.Input.Commands
                     return interaction;
             }
 
-            // "self" has no state to look in, so an object used by itself is not flipped.
-            if (interactionData.PrimaryCurrentState == null)
-                return null;
-
             // Flipped lookups only accept interactions marked as allowing the inverse.
             interactionData.FlipItems();
             results = interactionGetter(interactionData);
