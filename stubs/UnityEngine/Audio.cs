@@ -15,12 +15,11 @@ namespace UnityEngine
 		public float length { get { return m_Length; } }
 	}
 
-	/// <summary>Plays clips silently: isPlaying stays true for the clip's length of game time (always while looping).</summary>
+	/// <summary>Plays clips silently: isPlaying stays true for the clip's length of game time (always while looping); as in Unity, a one-shot does not change it.</summary>
 	public sealed class AudioSource : Behaviour
 	{
 		private bool m_Playing;
 		private float m_EndTime;
-		private float m_ShotEndTime;
 
 		public float volume { get; set; } = 1f;
 
@@ -34,7 +33,7 @@ namespace UnityEngine
 
 		public bool isPlaying
 		{
-			get { return (m_Playing && (loop || Time.time < m_EndTime)) || Time.time < m_ShotEndTime; }
+			get { return m_Playing && (loop || Time.time < m_EndTime); }
 		}
 
 		public void Play()
@@ -46,8 +45,6 @@ namespace UnityEngine
 
 		public void PlayOneShot(AudioClip clip, float volumeScale)
 		{
-			if (clip == null) return;
-			m_ShotEndTime = Mathf.Max(m_ShotEndTime, Time.time + clip.length);
 		}
 
 		public void Pause()
@@ -58,7 +55,6 @@ namespace UnityEngine
 		public void Stop()
 		{
 			m_Playing = false;
-			m_ShotEndTime = 0f;
 		}
 
 		internal override void EngineAwake()

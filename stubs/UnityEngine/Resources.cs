@@ -1,4 +1,5 @@
 // Stand-in for the Unity engine: assets loaded by path from files under Engine.ResourcesRoot and from the host's prefab builders.
+// Every audio clip gets a length of one second, because the placeholder sounds are empty files.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,8 +22,7 @@ namespace UnityEngine
 
 	/// <summary>
 	/// Loads assets by path (without extension): prefabs from Engine.RegisterPrefab, text assets
-	/// from &lt;root&gt;/&lt;path&gt;.xml, .txt or any extension, audio clips (blank placeholders, one
-	/// second long) from any file of that name.
+	/// from &lt;root&gt;/&lt;path&gt;.xml, .txt or any extension, audio clips from any file of that name.
 	/// Returns null when nothing fits.
 	/// </summary>
 	public static class Resources
