@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 namespace WELRENIX.Animation
 {
 	/// <summary>
@@ -8,9 +6,7 @@ namespace WELRENIX.Animation
 	public interface IAnimation
 	{
 		string ID { get; }
-		List<string> FunctionNames { get; }
 
 		void Play(string animationName);
-		void Stop();
 	}
 }

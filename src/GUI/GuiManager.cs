@@ -166,13 +166,6 @@ namespace WELRENIX.GUI
 				handlers(arg1, arg2);
 		}
 
-		public void Post<T, U, V>(string message, T arg1, U arg2, V arg3)
-		{
-			Callback<T, U, V> handlers = GetHandlers<Callback<T, U, V>>(message);
-			if (handlers != null)
-				handlers(arg1, arg2, arg3);
-		}
-
 		#endregion
 	}
 }

@@ -5,6 +5,5 @@ namespace WELRENIX.Input
 	/// </summary>
 	public interface ICommandHandler
 	{
-		bool ActionsInProgress { get; }
 	}
 }

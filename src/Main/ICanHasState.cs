@@ -7,7 +7,6 @@ namespace WELRENIX.Main
 	/// </summary>
 	public interface ICanHasState
 	{
-		string GetUniqueID();
 		ObjectState GetCurrentState();
 	}
 }

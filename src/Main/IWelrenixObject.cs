@@ -5,7 +5,5 @@ namespace WELRENIX.Main
 	/// </summary>
 	public interface IWelrenixObject
 	{
-		string Name { get; set; }
-		bool Enabled { get; set; }
 	}
 }

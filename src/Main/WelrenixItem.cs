@@ -185,11 +185,6 @@ namespace WELRENIX.Main
 					fader.Alpha = newAlpha;
 			}
 
-			public string GetUniqueID()
-			{
-				return UniqueID;
-			}
-
 			public ObjectState GetCurrentState()
 			{
 				return CurrentState;

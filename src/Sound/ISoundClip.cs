@@ -1,4 +1,3 @@
-using UnityEngine;
 using WELRENIX.StateMachine;
 
 namespace WELRENIX.Sound
@@ -12,7 +11,6 @@ namespace WELRENIX.Sound
         void Initialize();
         void Update();
         void Play();
-        void PlayOneShot();
         void Pause();
         void Stop();
         void Load();
@@ -20,16 +18,11 @@ namespace WELRENIX.Sound
         void AddState(IState<ISoundClip> state);
 
         string ID { get; set; }
-        string AssetName { get; set; }
         string Tag { get; set; }
         bool isPlaying { get; }
-        bool isPaused { get; }
         bool isLoaded { get; }
-        AudioClip Clip { get; }
-        AudioSource Source { get; }
         float Volume { get; set; }
         float VolumeModifier { get; set; }
-        bool Mute { get; set; }
         bool Loop { get; set; }
     }
 }

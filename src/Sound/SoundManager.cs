@@ -17,9 +17,7 @@ namespace WELRENIX.Sound
     {
         public enum SearchCriteria
         {
-            All,
-            Loaded,
-            Unloaded
+            All
         }
 
         private static SoundManager m_instance;
@@ -148,13 +146,11 @@ namespace WELRENIX.Sound
         }
 
         /// <summary>
-        /// The known clips with the tag (any tag for null) that match the criteria.
+        /// The known clips with the tag (any tag for null).
         /// </summary>
         public IEnumerable<ISoundClip> GetAvailableClips(SearchCriteria criteria, string tag)
         {
-            return m_clips.Values.Where(c => (tag == null || c.Tag == tag)
-                && (criteria == SearchCriteria.All
-                    || (criteria == SearchCriteria.Loaded) == c.isLoaded)).ToList();
+            return m_clips.Values.Where(c => tag == null || c.Tag == tag).ToList();
         }
 
         /// <summary>

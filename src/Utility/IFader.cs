@@ -1,5 +1,3 @@
-using WELRENIX.GUI;
-
 namespace WELRENIX.Utility
 {
 	/// <summary>
@@ -8,11 +6,5 @@ namespace WELRENIX.Utility
 	/// </summary>
 	public interface IFader
 	{
-		float Alpha { get; set; }
-		Callback<IFader> FadeEnded { get; set; }
-
-		void FadeIn(float duration);
-		void FadeOut(float duration);
-		void FadeTo(float alpha, float duration);
 	}
 }

@@ -14,11 +14,6 @@ namespace WELRENIX.GameData.Serializables
 		public string Name = string.Empty;
 		[XmlAttribute("number")]
 		public int Number = 0;
-		/// <summary>
-		/// The scene the back button leads to.
-		/// </summary>
-		[XmlAttribute("back")]
-		public string Back = string.Empty;
 		[XmlElement("State")]
 		public List<SceneState> States = new List<SceneState>();
 

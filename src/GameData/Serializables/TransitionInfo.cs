@@ -1,13 +1,9 @@
-using System.Xml.Serialization;
-
 namespace WELRENIX.GameData.Serializables
 {
 	/// <summary>
-	/// One look of a transition: the Resources path of the transition prefab to run.
+	/// One look of a transition (Retro or Normal) of a TransitionDefinition.
 	/// </summary>
 	public class TransitionInfo
 	{
-		[XmlAttribute("prefab")]
-		public string Prefab = string.Empty;
 	}
 }

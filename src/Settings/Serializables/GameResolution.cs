@@ -8,7 +8,5 @@ namespace WELRENIX.Settings.Serializables
     [Serializable]
     public class GameResolution
     {
-        public int Width { get; set; }
-        public int Height { get; set; }
     }
 }
