@@ -65,6 +65,14 @@ namespace WELRENIX.Tests
 			Assert.Contains(TutorialTip, room);
 		}
 
+		[Fact]
+		public void TutorialAfterAGameLeftForTheMenuStartsOneGame()
+		{
+			string screen = HostRun.Run(HostRun.NewSaveDir(), "click NewGame", "click NewGameDialog/Tutorial", "click OK", "wait 3",
+				"key Escape", "click MainMenu", "wait 3", "click Tutorial", "wait 3");
+			Assert.DoesNotContain("[error]", After(screen, "> click Tutorial"));
+		}
+
 		private static string After(string text, string marker)
 		{
 			int at = text.LastIndexOf(marker);

@@ -159,6 +159,7 @@ namespace WELRENIX.GUI
 			GuiManager.Instance.RemoveHandler<string, string, string>(GuiMessages.ShowMessageBox, ShowMessageDialog);
 			GuiManager.Instance.RemoveHandler(GuiMessages.ShowShutDownDialog, ShowShutDownDialog);
 			GuiManager.Instance.RemoveHandler(GuiMessages.ShowEscMenu, ShowEscDialog);
+			GuiManager.Instance.RemoveHandler(GuiMessages.ShowTutorial, OnShowTutorial);
 			GuiManager.Instance.RemoveHandler(GuiMessages.ShowGameOverDialog, OnShowGameOver);
 			GuiManager.Instance.RemoveHandler(GuiMessages.ShowSkipCutsceneDialog, OnShowSkipDialog);
 			
