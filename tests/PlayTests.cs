@@ -152,6 +152,15 @@ namespace WELRENIX.Tests
 		}
 
 		[Fact]
+		public void TheBarShowsTheWaitingVerbWhereverPickedAndItRuns()
+		{
+			string[] screens = Play("click Take", "click cell_key", "click Use", "click Inventory/Items/cell_key",
+				"click Examine", "click cell_door", "look", "click Ground", "click Popup/Verbs/Hit", "look");
+			Assert.Contains("A heavy wooden door. It is closed.", Text(screens[0]));
+			Assert.Contains("Commands\n    Examine: ( )\n    Use: ( )\n    Take: ( )\n    Hit: (x)", screens[1]);
+		}
+
+		[Fact]
 		public void EachCommandsTurnCostCountsInTheSavedTurns()
 		{
 			string[] screens = Play("click Examine", "click cell_door", "click Go", "click cell_lamp", "click Take", "click cell_key",

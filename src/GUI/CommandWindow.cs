@@ -49,6 +49,7 @@ namespace WELRENIX.GUI
             GuiManager.Instance.AddHandler<bool>(GuiMessages.ClearCommandSelection, OnClearCommandSelection);
             GuiManager.Instance.AddHandler<string>(GuiMessages.ShowPopupCommands, OnShowPopupCommands);
             GuiManager.Instance.AddHandler(GuiMessages.HidePopupCommands, OnHidePopupCommands);
+            EventManager.Instance.Subscribe<CommandSelectedEvent>(OnCommandSelected);
         }
 
         protected override void RemoveMessageHandlers()
@@ -59,6 +60,7 @@ namespace WELRENIX.GUI
             GuiManager.Instance.RemoveHandler<bool>(GuiMessages.ClearCommandSelection, OnClearCommandSelection);
             GuiManager.Instance.RemoveHandler<string>(GuiMessages.ShowPopupCommands, OnShowPopupCommands);
             GuiManager.Instance.RemoveHandler(GuiMessages.HidePopupCommands, OnHidePopupCommands);
+            EventManager.Instance.Unsubscribe<CommandSelectedEvent>(OnCommandSelected);
         }
 
         private void OnCommandChecked(WelrenixCheckbox box, bool isChecked)
@@ -68,13 +70,9 @@ namespace WELRENIX.GUI
 
             if (isChecked)
             {
-                // Picking another command replaces the one selected.
+                // Picking another command deselects the one selected first.
                 if (m_selected != null)
-                {
-                    m_updating = true;
                     m_selected.IsChecked = false;
-                    m_updating = false;
-                }
                 m_selected = box;
             }
             else if (box == m_selected)
@@ -87,6 +85,23 @@ namespace WELRENIX.GUI
                 EventManager.Instance.Post(new CommandSelectedEvent(command, isChecked));
             else
                 Debugger.LogFormat(Debugger.Severity.Error, "Command box {0} names no command.", box.ID);
+        }
+
+        /// <summary>
+        /// Shows the command selected in any window, so each shows the command that waits.
+        /// </summary>
+        private void OnCommandSelected(CommandSelectedEvent e)
+        {
+            m_updating = true;
+            foreach (WelrenixCheckbox box in Commands)
+            {
+                if (box.ID == e.Command.ToString())
+                    box.IsChecked = e.SelectionState;
+                else if (e.SelectionState)
+                    box.IsChecked = false;
+            }
+            m_selected = Commands.Find(box => box.IsChecked);
+            m_updating = false;
         }
 
         private void OnEnableCommands()
