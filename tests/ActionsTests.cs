@@ -170,6 +170,14 @@ namespace WELRENIX.Tests
 		}
 
 		[Fact]
+		public void EscapeOpensTheEscMenuAgainAfterAWindowOutlivesTheQueue()
+		{
+			List<string> looks = Looks(Play("Take cell_key", "click Commands/Use", "click Inventory/Items/cell_key", "click cell_bell", "wait 2",
+				"click MessageBox/Button3", "wait 1", "key Escape", "look"));
+			Assert.Contains("EscMenuDialog", looks[0]);
+		}
+
+		[Fact]
 		public void StatsAchievementsAndChecklistsAreKept()
 		{
 			string dir = HostRun.NewSaveDir();

@@ -38,7 +38,7 @@ namespace WELRENIX.Commander.States
 
 			KeyConfig.Instance.ClearBlock("CommandHandler");
 
-			InputManager.Instance.GetInputHandler<EscHandler>().PopIfLastId(m_escapeCallbackId);
+			InputManager.Instance.GetInputHandler<EscHandler>().RemoveId(m_escapeCallbackId);
 		}
 
 		/// <summary>

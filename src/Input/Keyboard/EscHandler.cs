@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using WELRENIX.GUI;
 using WELRENIX.Settings;
@@ -57,6 +58,14 @@ namespace WELRENIX.Input.Keyboard
 
             if (m_escStack.Peek().id == id)
                 PopEscHandler();
+        }
+
+        /// <summary>
+        /// Removes every entry with the id, wherever it lies in the stack.
+        /// </summary>
+        public void RemoveId(string id)
+        {
+            m_escStack = new Stack<CallbackData>(m_escStack.Reverse().Where(data => data.id != id));
         }
 
         public void PopEscHandler()
