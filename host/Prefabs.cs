@@ -48,7 +48,7 @@ namespace WELRENIX.Host
 			dialog.Button1Object = Build.Button(go, "Button1", "");
 			dialog.Button2Object = Build.Button(go, "Button2", "");
 			dialog.Button3Object = Build.Button(go, "Button3", "");
-			dialog.CloseButton = Build.Button(go, "Close", "Close").gameObject;
+			dialog.CloseButton = Build.MessageButton(go, "Close", "Close", GuiMessages.CloseGenericDialog).gameObject;
 			dialog.BackgroundTransparency = Build.Object("Background", go);
 			return go;
 		}

@@ -54,9 +54,12 @@ namespace WELRENIX.Tests
 
 			string screen = HostRun.Run(dir, "click Load",
 				"click Slot1/Delete", "look", "click MessageBox/Button1", "wait 1", "look",
+				"click Slot1/Delete", "click MessageBox/Close", "wait 1", "look",
 				"click Slot1/Delete", "click MessageBox/Button2", "wait 1", "look");
 			Assert.Contains("This saved game will be permanently deleted. Do you wish to continue?", Between(screen, "> look", "> click MessageBox/Button1"));
 			Assert.Contains("Slot1: ( )", Between(screen, "> wait 1", "> click Slot1/Delete"));
+			Assert.DoesNotContain("DELETE GAME", Between(screen, "> click MessageBox/Close", "> click Slot1/Delete"));
+			Assert.Contains("Slot1: ( )", Between(screen, "> click MessageBox/Close", "> click Slot1/Delete"));
 			Assert.DoesNotContain("Slot1", After(screen, "> click MessageBox/Button2"));
 		}
 
