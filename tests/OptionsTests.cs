@@ -100,6 +100,15 @@ namespace WELRENIX.Tests
 		}
 
 		[Fact]
+		public void TheRoomsMusicEndsWithTheGameAndPlaysAgainInTheNext()
+		{
+			string output = HostRun.Run(HostRun.NewSaveDir(), "click NewGame", "click NewGameDialog/Tutorial", "click OK", "wait 1",
+				"key Escape", "click EscMenuDialog/MainMenu", "wait 3", "click NewGame", "click NewGameDialog/Tutorial", "click OK", "wait 1");
+			Assert.Contains("Sound cell_music ends", Between(output, "key Escape", "click NewGame"));
+			Assert.Contains("Sound cell_music plays", After(output, "click OK"));
+		}
+
+		[Fact]
 		public void TipsTurnedOffShowNoneAndResetTipsEmptiesTheShownOnes()
 		{
 			string off = HostRun.Run(HostRun.NewSaveDir(), "click Options", "click Tips", "click Settings/Save", "click OK", "click Close",

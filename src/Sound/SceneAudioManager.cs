@@ -3,6 +3,7 @@ using UnityEngine;
 using WELRENIX.EventSystem;
 using WELRENIX.GameData.Serializables;
 using WELRENIX.Main;
+using WELRENIX.Save;
 using WELRENIX.Settings;
 using WELRENIX.Settings.Serializables;
 
@@ -50,12 +51,14 @@ namespace WELRENIX.Sound
         {
             base.DoAwake();
             EventManager.Instance.Subscribe<SettingsSavedEvent>(OnSettingsSaved);
+            EventManager.Instance.Subscribe<GameUnloading>(OnGameUnloading);
         }
 
         protected override void DoDestroy()
         {
             base.DoDestroy();
             EventManager.Instance.Unsubscribe<SettingsSavedEvent>(OnSettingsSaved);
+            EventManager.Instance.Unsubscribe<GameUnloading>(OnGameUnloading);
         }
 
         /// <summary>
@@ -122,6 +125,12 @@ namespace WELRENIX.Sound
         {
             // The RetroAudio setting may have changed which tracks play.
             UpdateTracks();
+        }
+
+        private void OnGameUnloading(GameUnloading theEvent)
+        {
+            // The scene's tracks belong to the game that unloads.
+            SetSceneAudio(null);
         }
 
         /// <summary>
