@@ -86,7 +86,7 @@ namespace WELRENIX.Host
 		}
 
 		/// <summary>
-		/// The cutscene scene: its scene object, a five-minute cutscene and the dialogs that offer
+		/// The cutscene scene: its scene object, a five-second cutscene and the dialogs that offer
 		/// the skip; no HUD.
 		/// </summary>
 		private static void BuildCutscene()
