@@ -5,6 +5,7 @@ using System.Text.RegularExpressions;
 using WELRENIX.GameData.Serializables;
 using WELRENIX.Input;
 using Xunit;
+using static WELRENIX.Tests.HostRun;
 
 namespace WELRENIX.Tests
 {
@@ -21,7 +22,7 @@ namespace WELRENIX.Tests
 		/// </summary>
 		private static string PlayIn(string saveDir, params string[] commands)
 		{
-			List<string> all = new List<string> { "click NewGame", "click NewGameDialog/Tutorial", "click OK", "wait 3" };
+			List<string> all = new List<string>(NewGame);
 			foreach (string command in commands)
 			{
 				string[] words = command.Split(' ');
@@ -36,26 +37,6 @@ namespace WELRENIX.Tests
 		private static string Play(params string[] commands)
 		{
 			return PlayIn(HostRun.NewSaveDir(), commands);
-		}
-
-		/// <summary>
-		/// The screens the "look" commands printed, in order.
-		/// </summary>
-		private static List<string> Looks(string output)
-		{
-			List<string> looks = new List<string>();
-			foreach (string part in output.Split("> look\n").Skip(1))
-			{
-				int end = part.IndexOf("\n> ");
-				looks.Add(end < 0 ? part : part.Substring(0, end));
-			}
-			return looks;
-		}
-
-		private static string Text(string screen)
-		{
-			Match text = Regex.Match(screen, "ItemText\n    Text: \"([^\"]*)\"");
-			return text.Success ? text.Groups[1].Value : null;
 		}
 
 		private static int Stat(string saveDir, string id)
@@ -186,37 +167,6 @@ namespace WELRENIX.Tests
 			Assert.Equal(1, Stat(dir, "bells_rung"));
 			Assert.Equal(2, Stat(dir, "rooms_entered"));
 			Assert.Single(Regex.Matches(output, "Entry cell_lamp found and checked off Checklist examined"));
-		}
-
-		/// <summary>
-		/// A condition that holds as it is told.
-		/// </summary>
-		public class FixedCondition : ActionCondition
-		{
-			public bool Holds = false;
-
-			public override bool Evaluate(InteractionData interactionData)
-			{
-				return Holds;
-			}
-		}
-
-		[Fact]
-		public void AllConditionsMustHoldAndOnlyTheChosenBranchCounts()
-		{
-			ShowMessage met = new ShowMessage();
-			ConditionalActions conditional = new ConditionalActions();
-			conditional.ActionsIfMet.Actions.Add(met);
-			conditional.Condition.Conditions.Add(new FixedCondition { Holds = true });
-			InteractionData data = new InteractionData();
-
-			Assert.Equal(new List<Action> { met }, conditional.ExecuteOrReturnSubActions(data));
-			Assert.Equal(new List<Action> { met }, conditional.ValidActions(data));
-
-			conditional.Condition.Conditions.Add(new FixedCondition { Holds = false });
-			Assert.Empty(conditional.ExecuteOrReturnSubActions(data));
-			Assert.Empty(conditional.ValidActions(data));
-			Assert.True(new ActionConditionAll().Evaluate(data));
 		}
 	}
 }

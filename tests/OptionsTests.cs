@@ -1,4 +1,5 @@
 using Xunit;
+using static WELRENIX.Tests.HostRun;
 
 namespace WELRENIX.Tests
 {
@@ -7,24 +8,6 @@ namespace WELRENIX.Tests
 	/// </summary>
 	public class OptionsTests
 	{
-		private static string After(string output, string command)
-		{
-			int at = output.LastIndexOf("> " + command);
-			Assert.True(at >= 0, "no command " + command);
-			return output.Substring(at);
-		}
-
-		/// <summary>
-		/// What the first command given and those up to the next one given printed.
-		/// </summary>
-		private static string Between(string output, string command, string next)
-		{
-			int from = output.IndexOf("> " + command);
-			Assert.True(from >= 0, "no command " + command);
-			int to = output.IndexOf("> " + next, from);
-			return to < 0 ? output.Substring(from) : output.Substring(from, to - from);
-		}
-
 		[Fact]
 		public void OptionsOpenInTheSettingsModeSwitchAndClose()
 		{

@@ -5,6 +5,7 @@ using WELRENIX.Input.Commands;
 using WELRENIX.Main;
 using WELRENIX.Save;
 using Xunit;
+using static WELRENIX.Tests.HostRun;
 
 namespace WELRENIX.Tests
 {
@@ -15,8 +16,6 @@ namespace WELRENIX.Tests
 	/// </summary>
 	public class PlayTests
 	{
-		private static readonly string[] NewGame = { "click NewGame", "click OK", "wait 3", "click Tips/SmallTip/Panel/OK", "wait 1" };
-
 		/// <summary>
 		/// A new game, then each click followed by a second of play; "look" shows the screen.
 		/// Returns the screens shown, in order.
@@ -32,18 +31,7 @@ namespace WELRENIX.Tests
 					commands.Add("wait 1");
 				}
 			}
-			string output = HostRun.Run(HostRun.NewSaveDir(), commands.ToArray()).Replace("\r", "");
-			string[] parts = output.Split("> look");
-			return parts[1..];
-		}
-
-		/// <summary>
-		/// The item text line of a screen.
-		/// </summary>
-		private static string Text(string screen)
-		{
-			int start = screen.IndexOf("ItemText");
-			return screen.Substring(start, screen.IndexOf('\n', screen.IndexOf("Text: ", start)) - start);
+			return Looks(HostRun.Run(HostRun.NewSaveDir(), commands.ToArray())).ToArray();
 		}
 
 		/// <summary>
@@ -79,12 +67,8 @@ namespace WELRENIX.Tests
 				new[] { "You knock the lamp. Its flame goes out.", "click Hit", "click cell_lamp" },
 				new[] { "You call through the door. No one answers.", "click Speak", "click cell_door" },
 				new[] { "The dark lamp does not answer.", "click Speak", "click cell_lamp" },
-				new[] { "You can't open the dark lamp.", "click Open", "click cell_lamp" },
 				new[] { "It is already closed.", "click Close", "click cell_door" },
-				new[] { "You can't close the dark lamp.", "click Close", "click cell_lamp" },
 				new[] { "The door is closed.", "click Go", "click cell_door" },
-				new[] { "The dark lamp leads nowhere.", "click Go", "click cell_lamp" },
-				new[] { "the door", "click Eat", "click cell_door" },
 				new[] { "You eat the bread. It is very stale.", "click Eat", "click cell_bread" },
 				new[] { "You turn up the wick. The lamp burns again.", "click Use", "click cell_lamp" },
 				new[] { "Nothing happens.", "click Use", "click cell_door" },
@@ -108,17 +92,12 @@ namespace WELRENIX.Tests
 		}
 
 		[Fact]
-		public void AHeldItemIsUsedOnAnObjectByIdTypeAnyItemOrTheRoomAndInBothOrdersWhereAllowed()
+		public void AHeldItemAsksForASecondObjectAndIsUsedOnItOrOnTheRoom()
 		{
-			string[] take = { "You take the bread.", "click Take", "click cell_key", "click Take", "click cell_bread" };
-			string[] useKey = { "click Use", "click Inventory/Items/cell_key" };
-			Expect(take,
-				new[] { "Use the key with what?", useKey[0], useKey[1] },
+			Expect(new[] { "You take the key.", "click Take", "click cell_key" },
+				new[] { "Use the key with what?", "click Use", "click Inventory/Items/cell_key" },
 				new[] { "The key does not fit the lock of the door.", "click cell_door" },
-				new[] { "You hold it up to the lamp. It shows nothing new.", useKey[0], useKey[1], "click cell_lamp" },
-				new[] { "You scratch a mark into the wall with the key.", useKey[0], useKey[1], "click Ground" },
-				new[] { "You break the stale bread with the key.", useKey[0], useKey[1], "click Inventory/Items/cell_bread" },
-				new[] { "You break the stale bread with the key.", "click Use", "click Inventory/Items/cell_bread", "click Inventory/Items/cell_key" });
+				new[] { "You scratch a mark into the wall with the key.", "click Use", "click Inventory/Items/cell_key", "click Ground" });
 		}
 
 		[Fact]

@@ -3,6 +3,7 @@ using WELRENIX.Main;
 using WELRENIX.Save;
 using WELRENIX.ThirdPartyInterfaces;
 using Xunit;
+using static WELRENIX.Tests.HostRun;
 
 namespace WELRENIX.Tests
 {
@@ -13,34 +14,24 @@ namespace WELRENIX.Tests
 	/// </summary>
 	public class SavesTests
 	{
-		private static readonly string[] NewGame = { "click NewGame", "click NewGameDialog/Tutorial", "click OK", "wait 3" };
-
-		private static string[] Commands(string[] first, params string[] then)
-		{
-			string[] all = new string[first.Length + then.Length];
-			first.CopyTo(all, 0);
-			then.CopyTo(all, first.Length);
-			return all;
-		}
-
 		[Fact]
 		public void SavedGameLoadsInTheNextRunWithItsRoomStatesInventoryAndTurns()
 		{
 			string dir = HostRun.NewSaveDir();
-			string first = HostRun.Run(dir, Commands(NewGame,
+			string first = HostRun.Run(dir, NewGameThen(
 				"click Hit", "click cell_lamp", "wait 2",
 				"key Escape", "click EscMenuDialog/Save", "click EmptySlot", "click LoadSaveWindow/Save", "wait 1",
 				"click Take", "click cell_key", "wait 2",
 				"key Escape", "click EscMenuDialog/Save", "click Slot1", "click LoadSaveWindow/Save", "wait 1",
 				"key Escape", "click EscMenuDialog/Save", "look"));
-			string window = After(first, "> look");
+			string window = After(first, "look");
 			Assert.Contains("EmptySlot: ( )", window);
 			Assert.Contains("Title: \"Cell\"", window);
 			Assert.Contains("Turns: 2\"", window);
 			Assert.DoesNotContain("Slot2", window);
 
 			string second = HostRun.Run(dir, "click Load", "dclick Slot1", "wait 3", "look");
-			string room = After(second, "> look");
+			string room = After(second, "look");
 			Assert.Contains("cell_lamp: item dark lamp", room);
 			Assert.Contains("Inventory", room);
 			Assert.Contains("cell_key: item key", room);
@@ -50,43 +41,43 @@ namespace WELRENIX.Tests
 		public void ASaveIsDeletedOnlyAfterConfirming()
 		{
 			string dir = HostRun.NewSaveDir();
-			HostRun.Run(dir, Commands(NewGame, "key Escape", "click EscMenuDialog/Save", "dclick EmptySlot", "wait 1"));
+			HostRun.Run(dir, NewGameThen("key Escape", "click EscMenuDialog/Save", "dclick EmptySlot", "wait 1"));
 
 			string screen = HostRun.Run(dir, "click Load",
 				"click Slot1/Delete", "look", "click MessageBox/Button1", "wait 1", "look",
 				"click Slot1/Delete", "click MessageBox/Close", "wait 1", "look",
 				"click Slot1/Delete", "click MessageBox/Button2", "wait 1", "look");
-			Assert.Contains("This saved game will be permanently deleted. Do you wish to continue?", Between(screen, "> look", "> click MessageBox/Button1"));
-			Assert.Contains("Slot1: ( )", Between(screen, "> wait 1", "> click Slot1/Delete"));
-			Assert.DoesNotContain("DELETE GAME", Between(screen, "> click MessageBox/Close", "> click Slot1/Delete"));
-			Assert.Contains("Slot1: ( )", Between(screen, "> click MessageBox/Close", "> click Slot1/Delete"));
-			Assert.DoesNotContain("Slot1", After(screen, "> click MessageBox/Button2"));
+			Assert.Contains("This saved game will be permanently deleted. Do you wish to continue?", Between(screen, "look", "click MessageBox/Button1"));
+			Assert.Contains("Slot1: ( )", Between(screen, "wait 1", "click Slot1/Delete"));
+			Assert.DoesNotContain("DELETE GAME", Between(screen, "click MessageBox/Close", "click Slot1/Delete"));
+			Assert.Contains("Slot1: ( )", Between(screen, "click MessageBox/Close", "click Slot1/Delete"));
+			Assert.DoesNotContain("Slot1", After(screen, "click MessageBox/Button2"));
 		}
 
 		[Fact]
 		public void EnteringTheHallAutosavesOnceForItsQueue()
 		{
 			string dir = HostRun.NewSaveDir();
-			string screen = HostRun.Run(dir, Commands(NewGame,
+			string screen = HostRun.Run(dir, NewGameThen(
 				"click Open", "click cell_door", "wait 2", "click Go", "click cell_door", "wait 3",
 				"click Examine", "click hall_chest", "wait 2",
 				"key Escape", "click EscMenuDialog/Load", "look"));
 			Assert.Equal(1, Count(screen, "Game saved to"));
 			Assert.Contains("Autosave.welrenix", screen);
-			Assert.Contains("Title: \"Autosave: Hall\"", After(screen, "> look"));
+			Assert.Contains("Title: \"Autosave: Hall\"", After(screen, "look"));
 		}
 
 		[Fact]
 		public void EscMenuReturnsAndAsksBeforeLeavingAnUnsavedGame()
 		{
-			string screen = HostRun.Run(HostRun.NewSaveDir(), Commands(NewGame,
+			string screen = HostRun.Run(HostRun.NewSaveDir(), NewGameThen(
 				"key Escape", "click EscMenuDialog/Return", "wait 1", "look",
 				"click Hit", "click cell_lamp", "wait 2",
 				"key Escape", "click EscMenuDialog/MainMenu", "look", "click MessageBox/Button1", "wait 1",
 				"click EscMenuDialog/MainMenu", "click MessageBox/Button2", "wait 3", "look"));
-			Assert.DoesNotContain("EscMenuDialog", Between(screen, "> wait 1", "> click Hit"));
-			Assert.Contains("Your game has not been saved and will be lost.", Between(screen, "> click EscMenuDialog/MainMenu", "> click MessageBox/Button1"));
-			string menu = After(screen, "> click MessageBox/Button2");
+			Assert.DoesNotContain("EscMenuDialog", Between(screen, "wait 1", "click Hit"));
+			Assert.Contains("Your game has not been saved and will be lost.", Between(screen, "click EscMenuDialog/MainMenu", "click MessageBox/Button1"));
+			string menu = After(screen, "click MessageBox/Button2");
 			Assert.Contains("NewGame: [New Game]", menu);
 			Assert.DoesNotContain("cell_lamp", menu);
 		}
@@ -94,10 +85,10 @@ namespace WELRENIX.Tests
 		[Fact]
 		public void QuitFromTheEscMenuEndsTheHostAfterConfirming()
 		{
-			string screen = HostRun.Run(HostRun.NewSaveDir(), Commands(NewGame,
+			string screen = HostRun.Run(HostRun.NewSaveDir(), NewGameThen(
 				"click Hit", "click cell_lamp", "wait 2",
 				"key Escape", "click EscMenuDialog/Quit", "look", "click MessageBox/Button2", "look"));
-			Assert.Contains("Title: \"QUIT\"", After(screen, "> look"));
+			Assert.Contains("Title: \"QUIT\"", After(screen, "look"));
 			Assert.Equal(1, Count(screen, "> look"));
 		}
 
@@ -112,10 +103,10 @@ namespace WELRENIX.Tests
 		[Fact]
 		public void GameOverReturnsToTheMainMenu()
 		{
-			string screen = HostRun.Run(HostRun.NewSaveDir(), Commands(NewGame,
+			string screen = HostRun.Run(HostRun.NewSaveDir(), NewGameThen(
 				"click Eat", "click cell_lamp", "wait 3", "look", "click GameOverDialog/OK", "wait 3", "look"));
-			Assert.Contains("GameOverDialog", Between(screen, "> look", "> click GameOverDialog/OK"));
-			string menu = After(screen, "> click GameOverDialog/OK");
+			Assert.Contains("GameOverDialog", Between(screen, "look", "click GameOverDialog/OK"));
+			string menu = After(screen, "click GameOverDialog/OK");
 			Assert.Contains("NewGame: [New Game]", menu);
 			Assert.DoesNotContain("cell_lamp", menu);
 		}
@@ -124,10 +115,10 @@ namespace WELRENIX.Tests
 		public void AnAchievementAwardedInOneRunIsStillAwardedInTheNext()
 		{
 			string dir = HostRun.NewSaveDir();
-			HostRun.Run(dir, Commands(NewGame, "click Hit", "click cell_lamp", "wait 2"));
+			HostRun.Run(dir, NewGameThen("click Hit", "click cell_lamp", "wait 2"));
 
 			string screen = HostRun.Run(dir, "click Options", "click Achievements", "wait 1", "look");
-			Assert.Contains("Picture: sprite achievement_lamp", After(screen, "> look"));
+			Assert.Contains("Picture: sprite achievement_lamp", After(screen, "look"));
 		}
 
 		#region Rules, in process
@@ -188,19 +179,6 @@ namespace WELRENIX.Tests
 			save.Info.Extension = ".welrenix";
 			save.Info.Directory = SaveManager.Instance.SavePath;
 			return save;
-		}
-
-		private static string After(string text, string from)
-		{
-			int at = text.LastIndexOf(from);
-			return at < 0 ? "" : text.Substring(at);
-		}
-
-		private static string Between(string text, string from, string to)
-		{
-			int start = text.IndexOf(from);
-			int end = start < 0 ? -1 : text.IndexOf(to, start);
-			return start < 0 || end < 0 ? "" : text.Substring(start, end - start);
 		}
 
 		private static int Count(string text, string part)

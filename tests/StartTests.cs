@@ -1,4 +1,5 @@
 using Xunit;
+using static WELRENIX.Tests.HostRun;
 
 namespace WELRENIX.Tests
 {
@@ -23,12 +24,12 @@ namespace WELRENIX.Tests
 		public void NewGameOnMediumWithTheTutorialShowsTheFirstRoomAndItsTip()
 		{
 			string screen = HostRun.Run(HostRun.NewSaveDir(), "click NewGame", "look", "click OK", "wait 3", "look");
-			string dialog = Between(screen, "> look", "> click OK");
+			string dialog = Between(screen, "look", "click OK");
 			Assert.Contains("Medium: (x)", dialog);
 			Assert.Contains("Tutorial: (x)", dialog);
 
 			Assert.Contains("Loading file ItemInstances from directory Medium", screen);
-			string room = After(screen, "> wait 3");
+			string room = After(screen, "wait 3");
 			Assert.Contains("cell_door: item door", room);
 			Assert.Contains(EnterText, room);
 			Assert.Contains(TutorialTip, room);
@@ -39,7 +40,7 @@ namespace WELRENIX.Tests
 		{
 			string screen = HostRun.Run(HostRun.NewSaveDir(), "click NewGame", "click Hard", "click NewGameDialog/Tutorial", "click OK", "wait 3", "look");
 			Assert.Contains("Loading file ItemInstances from directory Hard", screen);
-			string room = After(screen, "> wait 3");
+			string room = After(screen, "wait 3");
 			Assert.Contains(EnterText, room);
 			Assert.DoesNotContain(TutorialTip, room);
 		}
@@ -48,7 +49,7 @@ namespace WELRENIX.Tests
 		public void CancelGoesBackToTheMenuAndStartsNothing()
 		{
 			string screen = HostRun.Run(HostRun.NewSaveDir(), "click NewGame", "click Cancel", "wait 3", "look");
-			string after = After(screen, "> click Cancel");
+			string after = After(screen, "click Cancel");
 			Assert.DoesNotContain("NewGameDialog", after);
 			Assert.Contains("NewGame: [New Game]", after);
 			Assert.DoesNotContain("ItemInstances", screen);
@@ -60,7 +61,7 @@ namespace WELRENIX.Tests
 		{
 			string screen = HostRun.Run(HostRun.NewSaveDir(), "click Tutorial", "wait 3", "look");
 			Assert.Contains("Loading file ItemInstances from directory Tutorial", screen);
-			string room = After(screen, "> wait 3");
+			string room = After(screen, "wait 3");
 			Assert.Contains(EnterText, room);
 			Assert.Contains(TutorialTip, room);
 		}
@@ -68,24 +69,8 @@ namespace WELRENIX.Tests
 		[Fact]
 		public void TutorialAfterAGameLeftForTheMenuStartsOneGame()
 		{
-			string screen = HostRun.Run(HostRun.NewSaveDir(), "click NewGame", "click NewGameDialog/Tutorial", "click OK", "wait 3",
-				"key Escape", "click MainMenu", "wait 3", "click Tutorial", "wait 3");
-			Assert.DoesNotContain("[error]", After(screen, "> click Tutorial"));
-		}
-
-		private static string After(string text, string marker)
-		{
-			int at = text.LastIndexOf(marker);
-			Assert.True(at >= 0, "no " + marker);
-			return text.Substring(at);
-		}
-
-		private static string Between(string text, string from, string to)
-		{
-			int start = text.IndexOf(from);
-			int end = text.IndexOf(to, start);
-			Assert.True(start >= 0 && end > start, "no " + from + " before " + to);
-			return text.Substring(start, end - start);
+			string screen = HostRun.Run(HostRun.NewSaveDir(), NewGameThen("key Escape", "click MainMenu", "wait 3", "click Tutorial", "wait 3"));
+			Assert.DoesNotContain("[error]", After(screen, "click Tutorial"));
 		}
 	}
 }

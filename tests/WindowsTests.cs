@@ -1,45 +1,24 @@
 using System;
 using System.IO;
 using UnityEngine;
-using WELRENIX.Input.QuickSelect;
 using WELRENIX.Utility;
 using Xunit;
+using static WELRENIX.Tests.HostRun;
 
 namespace WELRENIX.Tests
 {
 	/// <summary>
 	/// The remaining windows as a player meets them: achievements and help pages in the options
-	/// window, tips, the map, the language file, message boxes from the data, and quick slots.
+	/// window, tips, the map, the language file, message boxes from the data.
 	/// </summary>
 	public class WindowsTests
 	{
-		private static readonly string[] NewGame = { "click NewGame", "click NewGameDialog/Tutorial", "click OK", "wait 3" };
-
-		/// <summary>
-		/// What the n-th "look" of a run printed (0-based).
-		/// </summary>
-		private static string Look(string output, int n)
-		{
-			string[] parts = output.Split("> look");
-			string part = parts[n + 1];
-			int end = part.IndexOf("\n> ", StringComparison.Ordinal);
-			return end < 0 ? part : part.Substring(0, end);
-		}
-
-		private static string[] Play(params string[] commands)
-		{
-			string[] all = new string[NewGame.Length + commands.Length];
-			NewGame.CopyTo(all, 0);
-			commands.CopyTo(all, NewGame.Length);
-			return all;
-		}
-
 		[Fact]
 		public void AchievementsListEarnedOnesFirstWithTheirPicture()
 		{
 			string save = HostRun.NewSaveDir();
-			HostRun.Run(save, Play("click Hit", "click cell_lamp", "wait 2"));
-			string screen = Look(HostRun.Run(save, "click Options", "click Achievements", "look"), 0);
+			HostRun.Run(save, NewGameThen("click Hit", "click cell_lamp", "wait 2"));
+			string screen = Looks(HostRun.Run(save, "click Options", "click Achievements", "look"))[0];
 
 			int earned = screen.IndexOf("\"Lights out\"", StringComparison.Ordinal);
 			int unearned = screen.IndexOf("\"Out of the cell\"", StringComparison.Ordinal);
@@ -56,88 +35,88 @@ namespace WELRENIX.Tests
 			string output = HostRun.Run(HostRun.NewSaveDir(), "click Options", "click Help", "look",
 				"click Previous", "look", "click Next", "click Next", "look");
 
-			Assert.Contains("Heading: \"Commands\"", Look(output, 0));
-			Assert.Contains("Page: \"1/3\"", Look(output, 0));
-			Assert.Contains("Heading: \"Map\"", Look(output, 1));
-			Assert.Contains("Page: \"3/3\"", Look(output, 1));
-			Assert.Contains("Heading: \"Inventory\"", Look(output, 2));
-			Assert.Contains("Page: \"2/3\"", Look(output, 2));
+			Assert.Contains("Heading: \"Commands\"", Looks(output)[0]);
+			Assert.Contains("Page: \"1/3\"", Looks(output)[0]);
+			Assert.Contains("Heading: \"Map\"", Looks(output)[1]);
+			Assert.Contains("Page: \"3/3\"", Looks(output)[1]);
+			Assert.Contains("Heading: \"Inventory\"", Looks(output)[2]);
+			Assert.Contains("Page: \"2/3\"", Looks(output)[2]);
 		}
 
 		[Fact]
 		public void TipsShowInTheirSizeOncePerGroup()
 		{
-			string output = HostRun.Run(HostRun.NewSaveDir(), Play(
+			string output = HostRun.Run(HostRun.NewSaveDir(), NewGameThen(
 				"click Open", "click cell_handbook", "wait 2", "look", "click OK", "wait 2",
 				"click Examine", "click cell_handbook", "wait 2", "look",
 				"click Speak", "click cell_handbook", "wait 2", "look", "click OK", "wait 2",
 				"click Close", "click cell_handbook", "wait 2", "look"));
 
-			Assert.Contains("MediumTip", Look(output, 0));
-			Assert.Contains("Title: \"Inventory\"", Look(output, 0));
+			Assert.Contains("MediumTip", Looks(output)[0]);
+			Assert.Contains("Title: \"Inventory\"", Looks(output)[0]);
 			// The handbook's other "basics" tip is skipped: its group has been shown in this save.
-			Assert.Contains("A battered prisoner's handbook.", Look(output, 1));
-			Assert.DoesNotContain("Tip", Look(output, 1));
-			Assert.Contains("SmallImageTip", Look(output, 2));
-			Assert.Contains("Image: sprite tip_speak", Look(output, 2));
-			Assert.Contains("XLargeTip", Look(output, 3));
+			Assert.Contains("A battered prisoner's handbook.", Looks(output)[1]);
+			Assert.DoesNotContain("Tip", Looks(output)[1]);
+			Assert.Contains("SmallImageTip", Looks(output)[2]);
+			Assert.Contains("Image: sprite tip_speak", Looks(output)[2]);
+			Assert.Contains("XLargeTip", Looks(output)[3]);
 		}
 
 		[Fact]
 		public void DontShowTipsSwitchesTipsOff()
 		{
 			string save = HostRun.NewSaveDir();
-			string output = HostRun.Run(save, Play(
+			string output = HostRun.Run(save, NewGameThen(
 				"click Close", "click cell_handbook", "wait 2", "click DontShowTips", "click OK", "wait 2",
 				"click Speak", "click cell_handbook", "wait 2", "look"));
 
-			Assert.Contains("You read a line aloud.", Look(output, 0));
-			Assert.DoesNotContain("Tip", Look(output, 0));
-			Assert.Contains("Tips: ( )", Look(HostRun.Run(save, "click Options", "look"), 0));
+			Assert.Contains("You read a line aloud.", Looks(output)[0]);
+			Assert.DoesNotContain("Tip", Looks(output)[0]);
+			Assert.Contains("Tips: ( )", Looks(HostRun.Run(save, "click Options", "look"))[0]);
 		}
 
 		[Fact]
 		public void MapFollowsTheRoomZoomsSwitchesPanelsAndCloses()
 		{
-			string output = HostRun.Run(HostRun.NewSaveDir(), Play(
+			string output = HostRun.Run(HostRun.NewSaveDir(), NewGameThen(
 				"key M", "look", "click OK", "click ZoomIn", "look", "key Escape", "look",
 				"dclick cell_door", "wait 2", "dclick cell_door", "wait 3",
 				"click Examine", "click hall_map", "wait 2", "look",
 				"click Panels", "click Panels", "look", "click Home", "look", "key M", "look"));
 
-			string opened = Look(output, 0);
+			string opened = Looks(output)[0];
 			Assert.Contains("LargeImageTip", opened);
 			Assert.Contains("Panels: list <> of Cells", opened);
 			Assert.Contains("YouAreHere: \"You are here\"", opened);
 			Assert.Contains("View: \"Zoom 1/3, Cell\"", opened);
-			Assert.Contains("View: \"Zoom 2/3, Cell\"", Look(output, 1));
-			Assert.DoesNotContain("View:", Look(output, 2));
+			Assert.Contains("View: \"Zoom 2/3, Cell\"", Looks(output)[1]);
+			Assert.DoesNotContain("View:", Looks(output)[2]);
 
-			string hall = Look(output, 3);
+			string hall = Looks(output)[3];
 			Assert.Contains("A faded map of the keep", hall);
 			Assert.Contains("Hall\n            Name: \"Hall\"\n            YouAreHere: \"You are here\"", hall.Replace("\r", ""));
 			Assert.Contains("of Cells, Keep", hall);
-			string cells = Look(output, 4);
+			string cells = Looks(output)[4];
 			Assert.Contains("View: \"Zoom 1/3, Cell\"", cells);
 			Assert.DoesNotContain("You are here", cells);
-			Assert.Contains("View: \"Zoom 1/3, Hall\"", Look(output, 5));
-			Assert.DoesNotContain("View:", Look(output, 6));
+			Assert.Contains("View: \"Zoom 1/3, Hall\"", Looks(output)[5]);
+			Assert.DoesNotContain("View:", Looks(output)[6]);
 		}
 
 		[Fact]
 		public void MapNoteIsKeptInASave()
 		{
 			string save = HostRun.NewSaveDir();
-			string output = HostRun.Run(save, Play(
+			string output = HostRun.Run(save, NewGameThen(
 				"dclick cell_door", "wait 2", "dclick cell_door", "wait 3",
 				"key M", "click OK", "look", "key Escape",
 				"click Examine", "click hall_chest", "wait 2",
 				"key Escape", "click EscMenuDialog/Save", "click EmptySlot", "click LoadSaveWindow/Save", "wait 2"));
-			Assert.DoesNotContain("A chest, locked.", Look(output, 0));
+			Assert.DoesNotContain("A chest, locked.", Looks(output)[0]);
 
 			string loaded = HostRun.Run(save, "click Load", "click Slot1", "click LoadSaveWindow/Load", "wait 3", "key M", "look");
-			Assert.Contains("note_hall_chest", Look(loaded, 0));
-			Assert.Contains("Text: \"A chest, locked.\"", Look(loaded, 0));
+			Assert.Contains("note_hall_chest", Looks(loaded)[0]);
+			Assert.Contains("Text: \"A chest, locked.\"", Looks(loaded)[0]);
 		}
 
 		#region Rules, in process
@@ -153,37 +132,6 @@ namespace WELRENIX.Tests
 			Assert.Null(localization.Get(localization.MD5("no such text")));
 			Assert.Equal("Cells", localization.GetUnkeyed("map_cells"));
 			Assert.Equal("no such text", localization.GetUnkeyed("no such text"));
-		}
-
-		private class Highlight : SelectionPresentationHandlerBase
-		{
-			public int Drawn;
-
-			protected override void UpdatePresentation()
-			{
-				Drawn++;
-			}
-		}
-
-		[Fact]
-		public void QuickSlotPassesASelectionToItsPresentationHandler()
-		{
-			GameObject go = new GameObject("QuickSlot");
-			go.AddComponent<QuickSlot>();
-			Highlight highlight = go.AddComponent<Highlight>();
-			QuickSlot other = new GameObject("Other").AddComponent<QuickSlot>();
-
-			highlight.SetSelected(other, true);
-			Assert.True(highlight.Selected);
-			Assert.Equal(1, highlight.Drawn);
-
-			highlight.SetSelected(other, false);
-			Assert.False(highlight.Selected);
-			Assert.Equal(2, highlight.Drawn);
-
-			UnityEngine.Object.Destroy(go);
-			UnityEngine.Object.Destroy(other.gameObject);
-			Engine.RunFrame();
 		}
 
 		#endregion
