@@ -2,7 +2,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using UnityEngine;
 using WELRENIX.GameData.Serializables;
+using WELRENIX.GUI;
 using WELRENIX.Input;
 using Xunit;
 using static WELRENIX.Tests.HostRun;
@@ -167,6 +169,27 @@ namespace WELRENIX.Tests
 			Assert.Equal(1, Stat(dir, "bells_rung"));
 			Assert.Equal(2, Stat(dir, "rooms_entered"));
 			Assert.Single(Regex.Matches(output, "Entry cell_lamp found and checked off Checklist examined"));
+		}
+
+		[Fact]
+		public void EquippingShowsTheHiddenPlayerForFiveSeconds()
+		{
+			GameObject hud = new GameObject("Hud");
+			hud.AddComponent<InterfaceVisibility>();
+			GameObject thyself = new GameObject("thyself");
+			thyself.transform.parent = hud.transform;
+			thyself.SetActive(false);
+
+			new EquipItem { BodyPart = "back", ItemName = "cloak" }.Execute(new InteractionData("self", "cell_cloak", CommandType.Use));
+			Engine.RunFrame();
+			Assert.True(thyself.activeSelf);
+			for (float t = 0; t < 5.1f; t += Engine.FrameTime)
+			{
+				Engine.RunFrame();
+			}
+			Assert.False(thyself.activeSelf);
+			Object.Destroy(hud);
+			Engine.RunFrame();
 		}
 	}
 }
