@@ -22,11 +22,6 @@ namespace WELRENIX.GUI
         /// </summary>
         private bool m_updating = false;
 
-        /// <summary>
-        /// The box whose command is selected, so only its unchecking deselects.
-        /// </summary>
-        private WelrenixCheckbox m_selected = null;
-
         protected override void DoAwake()
         {
             base.DoAwake();
@@ -71,14 +66,10 @@ namespace WELRENIX.GUI
             if (isChecked)
             {
                 // Picking another command deselects the one selected first.
-                if (m_selected != null)
-                    m_selected.IsChecked = false;
-                m_selected = box;
+                WelrenixCheckbox selected = Commands.Find(other => other != box && other.IsChecked);
+                if (selected != null)
+                    selected.IsChecked = false;
             }
-            else if (box == m_selected)
-                m_selected = null;
-            else
-                return;
 
             CommandType command;
             if (Enum.TryParse<CommandType>(box.ID, out command))
@@ -100,7 +91,6 @@ namespace WELRENIX.GUI
                 else if (e.SelectionState)
                     box.IsChecked = false;
             }
-            m_selected = Commands.Find(box => box.IsChecked);
             m_updating = false;
         }
 
@@ -132,7 +122,6 @@ namespace WELRENIX.GUI
             {
                 box.IsChecked = false;
             }
-            m_selected = null;
             m_updating = false;
         }
 
