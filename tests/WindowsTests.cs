@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using WELRENIX.Utility;
@@ -34,13 +35,14 @@ namespace WELRENIX.Tests
 		{
 			string output = HostRun.Run(HostRun.NewSaveDir(), "click Options", "click Help", "look",
 				"click Previous", "look", "click Next", "click Next", "look");
+			List<string> looks = Looks(output);
 
-			Assert.Contains("Heading: \"Commands\"", Looks(output)[0]);
-			Assert.Contains("Page: \"1/3\"", Looks(output)[0]);
-			Assert.Contains("Heading: \"Map\"", Looks(output)[1]);
-			Assert.Contains("Page: \"3/3\"", Looks(output)[1]);
-			Assert.Contains("Heading: \"Inventory\"", Looks(output)[2]);
-			Assert.Contains("Page: \"2/3\"", Looks(output)[2]);
+			Assert.Contains("Heading: \"Commands\"", looks[0]);
+			Assert.Contains("Page: \"1/3\"", looks[0]);
+			Assert.Contains("Heading: \"Map\"", looks[1]);
+			Assert.Contains("Page: \"3/3\"", looks[1]);
+			Assert.Contains("Heading: \"Inventory\"", looks[2]);
+			Assert.Contains("Page: \"2/3\"", looks[2]);
 		}
 
 		[Fact]
@@ -51,15 +53,16 @@ namespace WELRENIX.Tests
 				"click Examine", "click cell_handbook", "wait 2", "look",
 				"click Speak", "click cell_handbook", "wait 2", "look", "click OK", "wait 2",
 				"click Close", "click cell_handbook", "wait 2", "look"));
+			List<string> looks = Looks(output);
 
-			Assert.Contains("MediumTip", Looks(output)[0]);
-			Assert.Contains("Title: \"Inventory\"", Looks(output)[0]);
+			Assert.Contains("MediumTip", looks[0]);
+			Assert.Contains("Title: \"Inventory\"", looks[0]);
 			// The handbook's other "basics" tip is skipped: its group has been shown in this save.
-			Assert.Contains("A battered prisoner's handbook.", Looks(output)[1]);
-			Assert.DoesNotContain("Tip", Looks(output)[1]);
-			Assert.Contains("SmallImageTip", Looks(output)[2]);
-			Assert.Contains("Image: sprite tip_speak", Looks(output)[2]);
-			Assert.Contains("XLargeTip", Looks(output)[3]);
+			Assert.Contains("A battered prisoner's handbook.", looks[1]);
+			Assert.DoesNotContain("Tip", looks[1]);
+			Assert.Contains("SmallImageTip", looks[2]);
+			Assert.Contains("Image: sprite tip_speak", looks[2]);
+			Assert.Contains("XLargeTip", looks[3]);
 		}
 
 		[Fact]
@@ -69,9 +72,10 @@ namespace WELRENIX.Tests
 			string output = HostRun.Run(save, NewGameThen(
 				"click Close", "click cell_handbook", "wait 2", "click DontShowTips", "click OK", "wait 2",
 				"click Speak", "click cell_handbook", "wait 2", "look"));
+			List<string> looks = Looks(output);
 
-			Assert.Contains("You read a line aloud.", Looks(output)[0]);
-			Assert.DoesNotContain("Tip", Looks(output)[0]);
+			Assert.Contains("You read a line aloud.", looks[0]);
+			Assert.DoesNotContain("Tip", looks[0]);
 			Assert.Contains("Tips: ( )", Looks(HostRun.Run(save, "click Options", "look"))[0]);
 		}
 
@@ -83,24 +87,25 @@ namespace WELRENIX.Tests
 				"dclick cell_door", "wait 2", "dclick cell_door", "wait 3",
 				"click Examine", "click hall_map", "wait 2", "look",
 				"click Panels", "click Panels", "look", "click Home", "look", "key M", "look"));
+			List<string> looks = Looks(output);
 
-			string opened = Looks(output)[0];
+			string opened = looks[0];
 			Assert.Contains("LargeImageTip", opened);
 			Assert.Contains("Panels: list <> of Cells", opened);
 			Assert.Contains("YouAreHere: \"You are here\"", opened);
 			Assert.Contains("View: \"Zoom 1/3, Cell\"", opened);
-			Assert.Contains("View: \"Zoom 2/3, Cell\"", Looks(output)[1]);
-			Assert.DoesNotContain("View:", Looks(output)[2]);
+			Assert.Contains("View: \"Zoom 2/3, Cell\"", looks[1]);
+			Assert.DoesNotContain("View:", looks[2]);
 
-			string hall = Looks(output)[3];
+			string hall = looks[3];
 			Assert.Contains("A faded map of the keep", hall);
-			Assert.Contains("Hall\n            Name: \"Hall\"\n            YouAreHere: \"You are here\"", hall.Replace("\r", ""));
+			Assert.Contains("Hall\n            Name: \"Hall\"\n            YouAreHere: \"You are here\"", hall);
 			Assert.Contains("of Cells, Keep", hall);
-			string cells = Looks(output)[4];
+			string cells = looks[4];
 			Assert.Contains("View: \"Zoom 1/3, Cell\"", cells);
 			Assert.DoesNotContain("You are here", cells);
-			Assert.Contains("View: \"Zoom 1/3, Hall\"", Looks(output)[5]);
-			Assert.DoesNotContain("View:", Looks(output)[6]);
+			Assert.Contains("View: \"Zoom 1/3, Hall\"", looks[5]);
+			Assert.DoesNotContain("View:", looks[6]);
 		}
 
 		[Fact]
@@ -112,11 +117,12 @@ namespace WELRENIX.Tests
 				"key M", "click OK", "look", "key Escape",
 				"click Examine", "click hall_chest", "wait 2",
 				"key Escape", "click EscMenuDialog/Save", "click EmptySlot", "click LoadSaveWindow/Save", "wait 2"));
-			Assert.DoesNotContain("A chest, locked.", Looks(output)[0]);
+			List<string> looks = Looks(output);
+			Assert.DoesNotContain("A chest, locked.", looks[0]);
 
-			string loaded = HostRun.Run(save, "click Load", "click Slot1", "click LoadSaveWindow/Load", "wait 3", "key M", "look");
-			Assert.Contains("note_hall_chest", Looks(loaded)[0]);
-			Assert.Contains("Text: \"A chest, locked.\"", Looks(loaded)[0]);
+			string loaded = Looks(HostRun.Run(save, "click Load", "click Slot1", "click LoadSaveWindow/Load", "wait 3", "key M", "look"))[0];
+			Assert.Contains("note_hall_chest", loaded);
+			Assert.Contains("Text: \"A chest, locked.\"", loaded);
 		}
 
 		#region Rules, in process
