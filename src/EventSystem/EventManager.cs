@@ -204,20 +204,22 @@ namespace WELRENIX.EventSystem
 
             if (m_handlers != null && m_handlers.Count > 0)
             {
-                try
+                if (m_handlers.ContainsKey(eventType))
                 {
-                    if (m_handlers.ContainsKey(eventType))
+                    // List of plugins to execute for this current event; one that throws is
+                    // logged, and the rest still get the event.
+                    foreach (Delegate del in m_handlers[eventType].ToArray())
                     {
-                        // List of plugins to execute for this current event
-                        foreach (Delegate del in m_handlers[eventType].ToArray())
+                        try
                         {
                             del.DynamicInvoke(eventToDispatch);
                         }
+                        catch (Exception e)
+                        {
+                            Exception inner = e.InnerException ?? e;
+                            Debugger.LogFormat(Debugger.Severity.Error, "Failed to post event {0}. Exception: {1}. StackTrace: {2}", eventToDispatch, inner.Message, inner.StackTrace);
+                        }
                     }
-                }
-                catch (Exception e)
-                {
-                    Debugger.LogFormat(Debugger.Severity.Error, "Failed to post event {0}. Exception: {1}. StackTrace: {2}", eventToDispatch, e.InnerException.Message, e.InnerException.StackTrace);
                 }
             }
         }

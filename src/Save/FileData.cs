@@ -111,9 +111,9 @@ namespace WELRENIX.Save
             // A missing file leaves every string null and LastModified at DateTime.MinValue.
             if (info.Exists)
             {
-                // Only the extension text passed in is taken out of the name, while Extension
-                // comes from the file on disk, so "cap.welrenix" gives "cap" and ".welrenix".
-                this.FileName = info.Name.Replace(extension,"");
+                // The extension on disk is taken off the name and kept as Extension, so
+                // "cap.welrenix" gives "cap" and ".welrenix".
+                this.FileName = Path.GetFileNameWithoutExtension(info.Name);
                 this.Directory = info.DirectoryName;
                 this.Extension = info.Extension;
                 // LastWriteTime is in local time.

@@ -113,7 +113,15 @@ namespace WELRENIX.Save
                         // containing ".welrenix" is treated as a save.
                         if (save.Contains(".welrenix"))
                         {
-                            saveFiles.Add(new GameSave(save, loadThumbnails));
+                            // A save that fails to load is logged and left out; the others stay.
+                            try
+                            {
+                                saveFiles.Add(new GameSave(save, loadThumbnails));
+                            }
+                            catch (Exception ex)
+                            {
+                                Debugger.LogException(ex);
+                            }
                         }
                     }
 
@@ -126,8 +134,8 @@ namespace WELRENIX.Save
             }
             catch (Exception ex)
             {
-                // Any failure, including a GameSave constructor throwing, is logged and reported
-                // as no saves. Saves already collected are dropped.
+                // Any other failure, such as an unreadable save directory, is logged and reported
+                // as no saves.
                 Debugger.LogException(ex);
                 return new List<GameSave>();
             }

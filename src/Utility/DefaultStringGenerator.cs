@@ -93,9 +93,9 @@ namespace WELRENIX.Utility
 						}
 					}
 
-					string trimmedPrefix = prefix.Trim( new char[] {' '} );
-					// The noun starts a sentence when only spaces come before it, or when the text
-					// before it ends in one of . ! ? ; — e.g. "Done. X" gives true.
+					string trimmedPrefix = prefix.Remove( prefix.Length - color.Length ).Trim( new char[] {' '} );
+					// The noun starts a sentence when only spaces come before it and its colour tag,
+					// or when that text ends in one of . ! ? ; — e.g. "Done. X" gives true.
 					bool startOfSentence = string.IsNullOrEmpty( trimmedPrefix ) || 
 											trimmedPrefix.LastIndexOfAny( sop ) == trimmedPrefix.Length - 1;
 					

@@ -29,14 +29,12 @@ namespace WELRENIX.GameData.Serializables
             }
         }
 
-		/// <summary>
-		/// Always reports itself as deprecated, under the label "AddItem".
-		/// </summary>
 		public override List<string> SanityCheck()
 		{
 			List<string> messages = new List<string>();
 
-			messages.Add("AddItem - This Action is deprecated or undefined");
+			if (SaveSystem.Instance.GetGlobalState(Name) == null)
+				messages.Add("GlobalStateToggle - GlobalState " + Name + " not found.");
 
 			return messages;
 		}
