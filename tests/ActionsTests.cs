@@ -3,9 +3,12 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
+using WELRENIX.Animation;
 using WELRENIX.GameData.Serializables;
 using WELRENIX.GUI;
 using WELRENIX.Input;
+using WELRENIX.Main;
+using WELRENIX.Save;
 using Xunit;
 using static WELRENIX.Tests.HostRun;
 
@@ -145,11 +148,15 @@ namespace WELRENIX.Tests
 		[Fact]
 		public void MessageDialogsHoldTheQueueUntilClosed()
 		{
-			List<string> looks = Looks(Play("Speak cell_bell", "look", "click Button2", "wait 1", "look"));
+			List<string> looks = Looks(Play("Speak cell_bell", "look", "click Button2", "wait 1", "look",
+				"Take cell_key", "Take cell_bread", "click Commands/Use", "click Inventory/Items/cell_key", "click cell_bell", "wait 2",
+				"click MessageBox/Button3", "wait 1", "click Commands/Use", "click Inventory/Items/cell_bread", "click cell_bell", "wait 2", "look"));
 
 			Assert.Contains("SmallMessageBox\n    Title: \"The bell\"\n    Message: \"You ask the bell for help. Will it answer?\"", looks[0]);
 			Assert.Equal("You wake up in a small stone cell.", Text(looks[0]));
 			Assert.Equal("The bell keeps its silence.", Text(looks[1]));
+			// The same dialog again names the item of this run.
+			Assert.Contains("Message: \"You tap the bell with the bread. It rings softly.\"", looks[2]);
 		}
 
 		[Fact]
@@ -189,6 +196,49 @@ namespace WELRENIX.Tests
 			}
 			Assert.False(thyself.activeSelf);
 			Object.Destroy(hud);
+			Engine.RunFrame();
+		}
+
+		[Fact]
+		public void WhatHasNoSavedStateIsSkipped()
+		{
+			SceneContainer rooms = new SceneContainer();
+			rooms.Scenes.Add(new WELRENIX.GameData.Serializables.Scene { ID = "Yard", States = { new SceneState { ID = "day" } } });
+			SceneManager.Instance.Initialize(rooms);
+			PersistedData data = new PersistedData();
+			data.Initialize(new List<ItemInstance>(), new List<GlobalState>(), new List<SceneData>(), false);
+			SaveSystem.Instance.Initialize(data);
+			GameObject yard = new GameObject("Yard");
+			yard.SetActive(false);
+			WelrenixScene scene = yard.AddComponent<WelrenixScene>();
+			scene.ID = "Yard";
+			yard.SetActive(true);
+			Engine.RunFrame();
+
+			// The saved state "default" is not one of the yard's, so the yard has none.
+			scene.OnTurn();
+			new SetAlpha { ItemID = "yard_stone", Value = 0 }.Execute(new InteractionData("yard_stone", null, CommandType.Hit));
+			Object.Destroy(yard);
+			Engine.RunFrame();
+			SaveSystem.Instance.Clear();
+		}
+
+		[Fact]
+		public void AnAnimationReplacedUnderItsIdLeavesTheNewerEntry()
+		{
+			ShakeAnimation[] shakes = new ShakeAnimation[2];
+			for (int i = 0; i < 2; i++)
+			{
+				GameObject camera = new GameObject("Camera");
+				camera.SetActive(false);
+				shakes[i] = camera.AddComponent<ShakeAnimation>();
+				shakes[i].ObjectID = "Camera";
+				camera.SetActive(true);
+			}
+			Object.Destroy(shakes[0].gameObject);
+			Engine.RunFrame();
+			Assert.Same(shakes[1], AnimationManager.Instance.GetAnimation("Camera"));
+			Object.Destroy(shakes[1].gameObject);
 			Engine.RunFrame();
 		}
 	}

@@ -10,6 +10,7 @@ using WELRENIX.Main;
 using WELRENIX.Save;
 using WELRENIX.Settings;
 using WELRENIX.Settings.Serializables;
+using WELRENIX.Sound;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -133,6 +134,24 @@ namespace WELRENIX.Tests
 				KeyConfig.Instance.RemoveHandler("map");
 				KeyConfig.Instance.RemoveHandler("more");
 			}
+		}
+
+		[Fact]
+		public void ASoundClipStopsBeforeItLoadsAndLoopsOnceItDoes()
+		{
+			string resources = Path.Combine(System.AppContext.BaseDirectory, "Resources");
+			Engine.ResourcesRoot = resources;
+			SoundManager sounds = SoundManager.Instance;
+			Engine.ResourcesRoot = HostRun.NewSaveDir();
+			ISoundClip clip = sounds.LoadClip("map_page");
+			clip.Loop = true;
+			clip.Stop();
+
+			Engine.ResourcesRoot = resources;
+			sounds.Play("map_page");
+			Frames(1.5f);
+			Assert.True(clip.isPlaying);
+			clip.Stop();
 		}
 
 		[Fact]

@@ -138,6 +138,13 @@ namespace WELRENIX.Tests
 			Assert.Null(localization.Get(localization.MD5("no such text")));
 			Assert.Equal("Cells", localization.GetUnkeyed("map_cells"));
 			Assert.Equal("no such text", localization.GetUnkeyed("no such text"));
+
+			string scanned = localization.Scan("rooms.xml", System.Text.Encoding.UTF8.GetBytes(
+				"<?xml version=\"1.0\"?>\n<!-- rooms -->\n<Scenes><Scene id=\"a\" name=\"map_keep\" /><Message>map_cells</Message></Scenes>"));
+			Assert.StartsWith("<?xml version=\"1.0\"?>", scanned);
+			Assert.Contains("<!-- rooms -->", scanned);
+			Assert.Contains("<Scene name=\"Keep\" id=\"a\" />", scanned);
+			Assert.Contains("<Message>Cells</Message>", scanned);
 		}
 
 		#endregion

@@ -32,7 +32,8 @@ namespace WELRENIX.Animation
 
 		public void RemoveAnimation(IAnimation animation)
 		{
-			if (m_animations.ContainsKey(animation.ID))
+			// An object replaced under its ID leaves the newer entry in place.
+			if (m_animations.ContainsKey(animation.ID) && m_animations[animation.ID] == animation)
 			{
 				m_animations.Remove(animation.ID);
 			}

@@ -271,9 +271,10 @@ namespace WELRENIX.Main {
 			
 					//Post all the queued actions...
 					//We use PostImmediately to overcome the block on pausing ActonManager when this happens
-					if(!m_skipEnterActions && CurrentScene != null){
+					if(!m_skipEnterActions && CurrentScene != null && scene.CurrentState != null){
 						// Runs the new scene's enter actions. It is skipped when the loaded
-						// scene's ID is not registered, because CurrentScene is then null.
+						// scene's ID is not registered, because CurrentScene is then null, or
+						// when the scene has no state.
 						EventManager.Instance.PostImmediately(new QueueActionEvent(scene.CurrentState.Enter, CurrentScene.ID, null, WELRENIX.Input.CommandType.None));
 					}
 				
@@ -291,7 +292,7 @@ namespace WELRENIX.Main {
 				public void OnSceneUnloaded(WelrenixScene scene){
 					//Post all the queued actions...
 					//We use PostImmediately to overcome the block on pausing ActonManager when this happens
-					if(!m_skipExitActions && CurrentScene != null){
+					if(!m_skipExitActions && CurrentScene != null && scene.CurrentState != null){
 						EventManager.Instance.PostImmediately(new QueueActionEvent(scene.CurrentState.Exit, scene.ID, null, WELRENIX.Input.CommandType.None));
 					}
 				}

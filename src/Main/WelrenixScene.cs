@@ -63,7 +63,8 @@ namespace WELRENIX.Main
 
         public virtual void OnTurn()
         {
-            if (StaticData != null)
+            // A scene whose saved state was not found, or that has no saved data, has no state.
+            if (StaticData != null && CurrentState != null)
             {
                 EventManager.Instance.Post(new QueueActionEvent(CurrentState.OnTurn, ID, null, CommandType.None));
             }

@@ -67,6 +67,7 @@ namespace WELRENIX.Sound
                 m_audioSource = SoundManager.Instance.AudioSourceContainer.AddComponent<AudioSource>();                
                 m_audioSource.clip = m_clip;
                 m_audioSource.playOnAwake = false;
+                m_audioSource.loop = m_loop;
             }
         }
 
@@ -116,8 +117,9 @@ namespace WELRENIX.Sound
 
         public void Stop()
         {
-            // Throws if Initialize never ran, because m_stateMachine is then null.
-            m_stateMachine.Exit();
+            // A clip that never loaded or was never initialized has no states to leave.
+            if (m_stateMachine != null)
+                m_stateMachine.Exit();
             
             if (Ready && isPlaying)
             {
@@ -152,9 +154,9 @@ namespace WELRENIX.Sound
         {
             if (m_clip != null)
             {
-                // Relies on Initialize having run after Load; otherwise m_stateMachine is null
-                // here.
-                m_stateMachine.Exit();
+                // A clip loaded but never initialized has no states to leave.
+                if (m_stateMachine != null)
+                    m_stateMachine.Exit();
                 GameObject.Destroy(m_audioSource);
                 Resources.UnloadAsset(m_clip);
                 m_clip = null;
@@ -302,8 +304,7 @@ namespace WELRENIX.Sound
             }
             set
             {
-                // Kept even when not Ready, but it is only copied onto the source here, so a value
-                // set before Initialize does not reach the new source.
+                // Kept even when not Ready; Initialize copies it onto the new source.
                 m_loop = value;
                 if(Ready)
                 {

@@ -42,6 +42,12 @@ namespace WELRENIX.GameData.Serializables
             // Saved instance data is updated even when no scene object is present, so the change
             // still applies once the item appears.
             ItemInstance itemInstance = ItemManager.Instance.GetInstanceData(targetID);
+            // An item with no instance data is not found, as SanityCheck reports, and is skipped.
+            if (itemInstance == null)
+            {
+                Debugger.LogFormat(Debugger.Severity.Warning, "SetAlpha - Item {0} not found.", targetID);
+                return;
+            }
             // The old alpha is read before being overwritten, so the scene object can fade from it
             // to the new value.
             float oldAlpha = itemInstance.Alpha;

@@ -44,20 +44,21 @@ namespace WELRENIX.GameData.Serializables
             }
 
             // "#1" and "#2" are replaced with the current state names of the primary and secondary
-            // items, falling back to scenes when no item matches.
+            // items, falling back to scenes when no item matches. The replacement is made in copies,
+            // so each run fills them in from the states of that run.
+            string title = Title;
+            string message = Message;
             if (!string.IsNullOrEmpty(interactionData.PrimaryItem))
             {
                 //find the name of the current state of the primary and put it into the message
                 ICanHasState itemPrim = GetTargetWelrenixItem<Main.WelrenixItem>(interactionData.PrimaryItem);
                 if (itemPrim == null)
                     itemPrim = GetTargetWelrenixScene(interactionData.PrimaryItem);
-                // The replacement is written back into Title and Message, so later runs no longer
-                // contain "#1".
                 string stateNamePrim = itemPrim.GetCurrentState().Name;
-                if (Title.Contains("#1"))
-                    Title = Title.Replace("#1", stateNamePrim);
-                if (Message.Contains("#1"))
-                    Message = Message.Replace("#1", stateNamePrim);
+                if (title.Contains("#1"))
+                    title = title.Replace("#1", stateNamePrim);
+                if (message.Contains("#1"))
+                    message = message.Replace("#1", stateNamePrim);
             }
             if (!string.IsNullOrEmpty(interactionData.SecondaryItem))
             {
@@ -66,10 +67,10 @@ namespace WELRENIX.GameData.Serializables
                 if (itemInv == null)
                     itemInv = GetTargetWelrenixScene(interactionData.SecondaryItem);
                 string stateNameInv = itemInv.GetCurrentState().Name;
-                if (Title.Contains("#2"))
-                    Title = Title.Replace("#2", stateNameInv);
-                if (Message.Contains("#2"))
-                    Message = Message.Replace("#2", stateNameInv);
+                if (title.Contains("#2"))
+                    title = title.Replace("#2", stateNameInv);
+                if (message.Contains("#2"))
+                    message = message.Replace("#2", stateNameInv);
             }
 
             // Close button
@@ -84,12 +85,12 @@ namespace WELRENIX.GameData.Serializables
 
             // Small Message Box
             if (Size.ToLower() == "small")
-                DialogController.Instance.ShowSmallMessageDialog(Title, Message, Type, null, null, Button1Text, Button2Text, bShowBG, bShowClose, PauseActions);
+                DialogController.Instance.ShowSmallMessageDialog(title, message, Type, null, null, Button1Text, Button2Text, bShowBG, bShowClose, PauseActions);
             // Tiny Message Box
             else if (Size.ToLower() == "tiny")
-                DialogController.Instance.ShowMicroMessageDialog(Title, Message, Type, null, null, Button1Text, Button2Text, bShowBG, bShowClose, PauseActions);
+                DialogController.Instance.ShowMicroMessageDialog(title, message, Type, null, null, Button1Text, Button2Text, bShowBG, bShowClose, PauseActions);
             else
-                DialogController.Instance.ShowMessageDialog(Title, Message, Type, null, null, Button1Text, Button2Text, bShowBG, bShowClose, PauseActions);
+                DialogController.Instance.ShowMessageDialog(title, message, Type, null, null, Button1Text, Button2Text, bShowBG, bShowClose, PauseActions);
         }
     }
 }
