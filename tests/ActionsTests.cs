@@ -221,6 +221,7 @@ namespace WELRENIX.Tests
 			Object.Destroy(yard);
 			Engine.RunFrame();
 			SaveSystem.Instance.Clear();
+			Assert.Null(SaveSystem.Instance.GetSavedSceneData("Yard"));
 		}
 
 		[Fact]
