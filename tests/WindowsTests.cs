@@ -86,7 +86,7 @@ namespace WELRENIX.Tests
 				"key M", "look", "click OK", "click ZoomIn", "look", "key Escape", "look",
 				"dclick cell_door", "wait 2", "dclick cell_door", "wait 3",
 				"click Examine", "click hall_map", "wait 2", "look",
-				"click Panels", "click Panels", "look", "click Home", "look", "key M", "look"));
+				"click Panels", "wait 1", "click Panels", "look", "click Home", "look", "key M", "look"));
 			List<string> looks = Looks(output);
 
 			string opened = looks[0];
@@ -101,6 +101,8 @@ namespace WELRENIX.Tests
 			Assert.Contains("A faded map of the keep", hall);
 			Assert.Contains("Hall\n            Name: \"Hall\"\n            YouAreHere: \"You are here\"", hall);
 			Assert.Contains("of Cells, Keep", hall);
+			// The Keep, listed on entering the hall, does not swallow the first panel choice.
+			Assert.Contains("Sound map_page plays", Between(output, "click Panels", "wait 1"));
 			string cells = looks[4];
 			Assert.Contains("View: \"Zoom 1/3, Cell\"", cells);
 			Assert.DoesNotContain("You are here", cells);

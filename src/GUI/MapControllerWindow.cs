@@ -163,7 +163,7 @@ namespace WELRENIX.GUI
 				{
 					if(PanelSelector.Selection != LWindow.PanelID)
 					{
-						m_ignoreChange = true;
+						m_ignoreChange = PanelSelector.DoesItemExist(LWindow.PanelID);
 						// A panel not yet listed is added and registered with MapManager so it
 						// stays listed after a reset, but it is not selected.
 						if(!PanelSelector.DoesItemExist(LWindow.PanelID)){
