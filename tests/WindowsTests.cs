@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
+using WELRENIX.GUI;
 using WELRENIX.Utility;
 using Xunit;
 using static WELRENIX.Tests.HostRun;
@@ -140,6 +141,26 @@ namespace WELRENIX.Tests
 			Assert.Null(localization.Get(localization.MD5("no such text")));
 			Assert.Equal("Cells", localization.GetUnkeyed("map_cells"));
 			Assert.Equal("no such text", localization.GetUnkeyed("no such text"));
+		}
+
+		[Fact]
+		public void MakingTheCurrentRoomCurrentAgainKeepsItsMarker()
+		{
+			Engine.ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Resources");
+			GameObject panel = new GameObject("Panel");
+			GameObject map = new GameObject("Map");
+			map.transform.parent = panel.transform;
+			MapLocation cell = map.AddComponent<MapLocation>();
+			cell.UniqueID = "Cell";
+			panel.SetActive(false);
+			MapWindow window = panel.AddComponent<MapWindow>();
+			window.PanelID = "Cells";
+			panel.SetActive(true);
+
+			Assert.True(window.MakeLocationCurrent("Cell") && window.MakeLocationCurrent("Cell"));
+			Assert.True(cell.CurrentLocation);
+			GameObject.Destroy(panel);
+			Engine.RunFrame();
 		}
 
 		#endregion

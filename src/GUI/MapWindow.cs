@@ -64,11 +64,11 @@ namespace WELRENIX.GUI
 			}
 			if(LLocationToMakeCurrent != null)
 			{
-				// The new marker is set before the old is cleared, so making the same location
+				// The old marker is cleared before the new is set, so making the same location
 				// current again leaves it marked.
-				LLocationToMakeCurrent.CurrentLocation = true;
 				if(m_CurrentLocation != null)
 					m_CurrentLocation.CurrentLocation = false;
+				LLocationToMakeCurrent.CurrentLocation = true;
 				m_CurrentLocation = LLocationToMakeCurrent;
 				return true;
 			}
