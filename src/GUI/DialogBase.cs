@@ -35,10 +35,10 @@ namespace WELRENIX.GUI
         {
             base.DoDestroy();
             EscHandler handler = InputManager.Instance.GetInputHandler<EscHandler>();
-            // Removes the entry only if it is on top. An entry pushed later by another dialog
-            // leaves this one in place.
+            // Removes the entry wherever it lies, also under an entry pushed later by another
+            // dialog.
             if(handler != null)
-                handler.PopIfLastId(callbackId);
+                handler.RemoveId(callbackId);
         }
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace WELRENIX.GUI
             EscHandler handler = InputManager.Instance.GetInputHandler<EscHandler>();
             // The esc entry is removed when hiding begins, so escape during the fade-out goes to
             // the next entry down.
-            handler.PopIfLastId(callbackId);
+            handler.RemoveId(callbackId);
 
 			if(m_postEvents)
 			{

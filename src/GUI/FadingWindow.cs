@@ -57,7 +57,7 @@ namespace WELRENIX.GUI
         {
             m_state = WindowState.AnimatingIn;
 
-            // An empty panel list completes at once. Otherwise the first active panel alone
+            // A list with no active panel completes at once. Otherwise the first active panel alone
             // carries the completion callback, so all panels are expected to share FadeTime.
             if (FaderPanels.Count > 0)
             {
@@ -75,6 +75,8 @@ namespace WELRENIX.GUI
                         }
                     }
                 }
+                if (!one)
+                    ShowComplete();
             }
             else
                 ShowComplete();
@@ -82,7 +84,7 @@ namespace WELRENIX.GUI
 
         private void OnFadeInComplete(IFader fader)
         {
-            FaderPanels[0].FadeEnded = null;
+            ((ObjectFader)fader).FadeEnded = null;
             m_state = WindowState.Showing;
 
             ShowComplete();
@@ -119,6 +121,8 @@ namespace WELRENIX.GUI
                         }
                     }
                 }
+                if (!one)
+                    HideComplete();
             }
             else
                 HideComplete();
@@ -126,7 +130,7 @@ namespace WELRENIX.GUI
 
         private void OnFadeOutComplete(IFader fader)
         {
-            FaderPanels[0].FadeEnded = null;
+            ((ObjectFader)fader).FadeEnded = null;
             HideComplete();
         }
 
