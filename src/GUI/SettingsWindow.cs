@@ -222,10 +222,12 @@ namespace WELRENIX.GUI
         {
             base.HideComplete();
 
-            // The click preview clip is loaded on show, so it is stopped and unloaded on hide to
-            // avoid leaving it playing or resident.
+            // The preview clips are loaded on show, so they are stopped and unloaded on hide to
+            // avoid leaving them playing or resident.
             m_sfx.Stop();
             m_sfx.Unload();
+            m_cinematics.Stop();
+            m_cinematics.Unload();
         }
 
         /// <summary>
@@ -283,6 +285,7 @@ namespace WELRENIX.GUI
 
             // Update settings
 			UpdateSettings();
+            ResetMusicType();
             UpdateSounds();
             UpdateResolution();
 
