@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
+using WELRENIX.GUI;
 using WELRENIX.Utility;
 using Xunit;
 using static WELRENIX.Tests.HostRun;
@@ -86,7 +87,7 @@ namespace WELRENIX.Tests
 				"key M", "look", "click OK", "click ZoomIn", "look", "key Escape", "look",
 				"dclick cell_door", "wait 2", "dclick cell_door", "wait 3",
 				"click Examine", "click hall_map", "wait 2", "look",
-				"click Panels", "click Panels", "look", "click Home", "look", "key M", "look"));
+				"click Panels", "wait 1", "click Panels", "look", "click Home", "look", "key M", "look"));
 			List<string> looks = Looks(output);
 
 			string opened = looks[0];
@@ -101,6 +102,8 @@ namespace WELRENIX.Tests
 			Assert.Contains("A faded map of the keep", hall);
 			Assert.Contains("Hall\n            Name: \"Hall\"\n            YouAreHere: \"You are here\"", hall);
 			Assert.Contains("of Cells, Keep", hall);
+			// The Keep, listed on entering the hall, does not swallow the first panel choice.
+			Assert.Contains("Sound map_page plays", Between(output, "click Panels", "wait 1"));
 			string cells = looks[4];
 			Assert.Contains("View: \"Zoom 1/3, Cell\"", cells);
 			Assert.DoesNotContain("You are here", cells);
@@ -145,6 +148,26 @@ namespace WELRENIX.Tests
 			Assert.Contains("<!-- rooms -->", scanned);
 			Assert.Contains("<Scene name=\"Keep\" id=\"a\" />", scanned);
 			Assert.Contains("<Message>Cells</Message>", scanned);
+		}
+
+		[Fact]
+		public void MakingTheCurrentRoomCurrentAgainKeepsItsMarker()
+		{
+			Engine.ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Resources");
+			GameObject panel = new GameObject("Panel");
+			GameObject map = new GameObject("Map");
+			map.transform.parent = panel.transform;
+			MapLocation cell = map.AddComponent<MapLocation>();
+			cell.UniqueID = "Cell";
+			panel.SetActive(false);
+			MapWindow window = panel.AddComponent<MapWindow>();
+			window.PanelID = "Cells";
+			panel.SetActive(true);
+
+			Assert.True(window.MakeLocationCurrent("Cell") && window.MakeLocationCurrent("Cell"));
+			Assert.True(cell.CurrentLocation);
+			GameObject.Destroy(panel);
+			Engine.RunFrame();
 		}
 
 		#endregion
