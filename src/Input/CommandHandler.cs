@@ -155,14 +155,14 @@ namespace WELRENIX.Input
             ScriptFunction function = ScriptFunctionManager.Instance.GetFunction(id);
             if (function != null)
             {
-                InteractionData id_temp = new InteractionData();
-                if (function.ValidActions(id_temp).Count > 0)
+                InteractionData emptyData = new InteractionData();
+                if (function.ValidActions(emptyData).Count > 0)
                 {
                     // Immediate calls bypass the queue and run even while other actions are in
                     // progress; the rest are queued behind them.
                     if (immediate)
                     {
-                        function.Execute(id_temp);
+                        function.Execute(emptyData);
                     }
                     else
                     {

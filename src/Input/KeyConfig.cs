@@ -33,7 +33,7 @@ namespace WELRENIX.Input
         public delegate void KeyPressedDelegate(string action, KeyCode key);
 
         
-        // on key pressed -- called by keyboard input manager
+        // on key pressed -- called by keyboard input handler
         private void OnKeyPressed(KeyCode keyPressed)
         {
             // Exceptions from lookup or handlers are logged, not rethrown, so one failing handler
@@ -130,9 +130,9 @@ namespace WELRENIX.Input
         {
             KeyMappingSettings settings = SettingsManager.Instance.GetSetting<KeyMappingSettings>("Options.KeyMappings");
 
-            KeyboardInputHandler manager = InputManager.Instance.GetInputHandler<KeyboardInputHandler>();
+            KeyboardInputHandler keyHandler = InputManager.Instance.GetInputHandler<KeyboardInputHandler>();
             // Unregistered first so Initialize can be re-run when the mappings change.
-            manager.UnregisterKeyHandler(OnKeyPressed);
+            keyHandler.UnregisterKeyHandler(OnKeyPressed);
 
             // setup the key mappings
             m_keyToActionMapping.Clear();
@@ -144,7 +144,7 @@ namespace WELRENIX.Input
                     // Dictionary.Add throws on a duplicate key, so each KeyCode may appear in only
                     // one mapping.
                     m_keyToActionMapping.Add(mapping.Key, mapping.Action);
-                    manager.RegisterKeyHandler(mapping.Key, OnKeyPressed, mapping.BypassInputBlock);
+                    keyHandler.RegisterKeyHandler(mapping.Key, OnKeyPressed, mapping.BypassInputBlock);
                 }
             }
         }

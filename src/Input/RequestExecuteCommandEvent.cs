@@ -10,8 +10,8 @@ namespace WELRENIX.Input
 	public class RequestExecuteCommandEvent : EventBase
 	{
 		private GameCommand m_command;
-		private string m_pri;
-        private string m_snd;
+		private string m_primaryID;
+        private string m_secondaryID;
 
         public GameCommand Command
         {
@@ -21,14 +21,14 @@ namespace WELRENIX.Input
 
         public string PrimaryID
         {
-            get { return m_pri; }
-            set { m_pri = value; }
+            get { return m_primaryID; }
+            set { m_primaryID = value; }
         }
 
         public string SecondaryID
         {
-            get { return m_snd; }
-            set { m_snd = value; }
+            get { return m_secondaryID; }
+            set { m_secondaryID = value; }
         }
 
 		/// <summary>

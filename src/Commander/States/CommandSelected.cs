@@ -92,8 +92,8 @@ namespace WELRENIX.Commander.States
             }
 
             // Check if the commnand selected requires one or two items
-            var primary = new InteractionData(uniqueID, null, SelectedCommand.Command);
-            if (SelectedCommand.RequiresTwoItems(primary))
+            var interactionData = new InteractionData(uniqueID, null, SelectedCommand.Command);
+            if (SelectedCommand.RequiresTwoItems(interactionData))
             {
                /* We have two item command so we need to select only the primary item
                 * Couple checks that we can select this item */

@@ -142,8 +142,8 @@ namespace WELRENIX.Commander.States
             if (command != null)
             {
                 // Check if the commnand selected requires one or two items
-                var primary = new InteractionData(PrimaryID, null, commandType);
-                if (command.RequiresTwoItems(primary))
+                var interactionData = new InteractionData(PrimaryID, null, commandType);
+                if (command.RequiresTwoItems(interactionData))
                     SuperState.ChangeState(new PrimaryAndCommandSelected(SuperState, command, PrimaryID));
                 else
                     /* Create a requestexecutecommand and post it to the Interaction Handler */

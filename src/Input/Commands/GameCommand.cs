@@ -53,7 +53,7 @@ namespace WELRENIX.Input.Commands
 		/// </summary>
 		public GameCommand()
 		{
-			Debugger.LogFormat(Debugger.Severity.Error, "WelrenixCommand created with no command type or default string key.");
+			Debugger.LogFormat(Debugger.Severity.Error, "GameCommand created with no command type or default string key.");
 		}
 
 		public GameCommand(CommandType command, string defaultStringKey, int turnCost = 1)

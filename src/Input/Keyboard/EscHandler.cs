@@ -37,10 +37,10 @@ namespace WELRENIX.Input.Keyboard
         protected override void DoStart()
         {
             base.DoStart();
-            KeyboardInputHandler manager = InputManager.Instance.GetInputHandler<KeyboardInputHandler>();
+            KeyboardInputHandler keyHandler = InputManager.Instance.GetInputHandler<KeyboardInputHandler>();
             // Registered with the same bypass flag KeyConfig passes as BypassInputBlock, so escape
             // still works while input is blocked.
-            manager.RegisterKeyHandler(KeyCode.Escape, OnEscPressed, true);
+            keyHandler.RegisterKeyHandler(KeyCode.Escape, OnEscPressed, true);
         }
 
         public void AddEscHandler(string id, System.Action<string> callback)
