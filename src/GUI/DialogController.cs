@@ -295,7 +295,7 @@ namespace WELRENIX.GUI
 		
 		public void ShowOptionsDialog()
 		{
-			GameObject dialog = GuiManager.Instance.GuiInterface.AddChild(gameObject, OptionsPrefab);
+			GuiManager.Instance.GuiInterface.AddChild(gameObject, OptionsPrefab);
 		}
 
 		//Show the Load-Save dialog in the given mode
@@ -414,9 +414,9 @@ namespace WELRENIX.GUI
 		/// <summary>
 		/// Ignores Esc notifications for other ids.
 		/// </summary>
-		private void OnEscPressed(string obj)
+		private void OnEscPressed(string id)
 		{
-			if (obj == "dialogController")
+			if (id == "dialogController")
 			{
 				// Re-registers on every press, which keeps this controller as an Esc handler after
 				// each press while in game.

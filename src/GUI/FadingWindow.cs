@@ -28,10 +28,10 @@ namespace WELRENIX.GUI
             {
                 // When the window starts hidden, only active panels are made transparent. Inactive
                 // panels keep their alpha.
-                foreach (ObjectFader go in FaderPanels)
+                foreach (ObjectFader panel in FaderPanels)
                 {
-                    if (go.gameObject.activeSelf)
-                        go.Alpha = 0f;
+                    if (panel.gameObject.activeSelf)
+                        panel.Alpha = 0f;
                 }
             }
         }
@@ -61,21 +61,21 @@ namespace WELRENIX.GUI
             // carries the completion callback, so all panels are expected to share FadeTime.
             if (FaderPanels.Count > 0)
             {
-                bool one = false;
-                foreach (ObjectFader go in FaderPanels)
+                bool callbackSet = false;
+                foreach (ObjectFader panel in FaderPanels)
                 {
-                    if (go.gameObject.activeSelf)
+                    if (panel.gameObject.activeSelf)
                     {
-                        go.FadeIn(FadeTime);
+                        panel.FadeIn(FadeTime);
                         
-                        if (!one)
+                        if (!callbackSet)
                         {
-                            one = true;
-                            go.FadeEnded = OnFadeInComplete;
+                            callbackSet = true;
+                            panel.FadeEnded = OnFadeInComplete;
                         }
                     }
                 }
-                if (!one)
+                if (!callbackSet)
                     ShowComplete();
             }
             else
@@ -107,21 +107,21 @@ namespace WELRENIX.GUI
 
             if (FaderPanels.Count > 0)
             {
-                bool one = false;
-                foreach (ObjectFader go in FaderPanels)
+                bool callbackSet = false;
+                foreach (ObjectFader panel in FaderPanels)
                 {
-                    if (go.gameObject.activeSelf)
+                    if (panel.gameObject.activeSelf)
                     {
-                        go.FadeOut(FadeTime);
+                        panel.FadeOut(FadeTime);
 
-                        if (!one)
+                        if (!callbackSet)
                         {
-                            one = true;
-                            go.FadeEnded = OnFadeOutComplete;
+                            callbackSet = true;
+                            panel.FadeEnded = OnFadeOutComplete;
                         }
                     }
                 }
-                if (!one)
+                if (!callbackSet)
                     HideComplete();
             }
             else
@@ -144,12 +144,12 @@ namespace WELRENIX.GUI
 
         public virtual void SetAlpha(float val)
         {
-            foreach (ObjectFader go in FaderPanels)
+            foreach (ObjectFader panel in FaderPanels)
             {
                 // The fader's coroutines are stopped before the alpha is forced, so a running fade
                 // does not carry on from the old value.
-                go.StopAllCoroutines();
-                go.Alpha = val;
+                panel.StopAllCoroutines();
+                panel.Alpha = val;
             }
         }
     }

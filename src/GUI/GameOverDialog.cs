@@ -2,7 +2,6 @@ using UnityEngine;
 using WELRENIX.Save;
 using WELRENIX.Main;
 using WELRENIX.GUI.Objects;
-using PC = WELRENIX.Input;
 using WELRENIX.Input.Keyboard;
 using WELRENIX.Scene.Handlers;
 

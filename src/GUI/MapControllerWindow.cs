@@ -126,19 +126,19 @@ namespace WELRENIX.GUI
 			}
 			else
 			{
-				foreach(MapWindow LWindow in MapPanels)
+				foreach(MapWindow panel in MapPanels)
 				{
-					if(LWindow.IsLocationInThisWindow(SceneManager.Instance.CurrentScene.ID))
+					if(panel.IsLocationInThisWindow(SceneManager.Instance.CurrentScene.ID))
 					{
 						// The Selection assignment below raises a change event; this flag stops
 						// OnChangePanel from switching and playing the sound a second time.
 						m_ignoreChange = true;
-						PanelSelector.Selection = LWindow.PanelID;
+						PanelSelector.Selection = panel.PanelID;
 						// The old panel is hidden at once rather than faded, so two panels never
 						// show together.
 						m_currentMapPanel.HideImmediate();
-						m_currentMapPanel = LWindow;
-						LWindow.FocusOnCurrentLocation();
+						m_currentMapPanel = panel;
+						panel.FocusOnCurrentLocation();
 						break;
 					}
 				}
@@ -155,26 +155,26 @@ namespace WELRENIX.GUI
 			// Clears the marker on the current panel before the panel owning the new room is
 			// looked up.
 			ResetCurrentRoom();
-			foreach(MapWindow LWindow in MapPanels)
+			foreach(MapWindow panel in MapPanels)
 			{
 				// MakeLocationCurrent also clears the marker on every panel searched before the
 				// match, so at most one panel keeps a marked room.
-				if(LWindow.MakeLocationCurrent(NewLocationName))
+				if(panel.MakeLocationCurrent(NewLocationName))
 				{
-					if(PanelSelector.Selection != LWindow.PanelID)
+					if(PanelSelector.Selection != panel.PanelID)
 					{
-						m_ignoreChange = PanelSelector.DoesItemExist(LWindow.PanelID);
+						m_ignoreChange = PanelSelector.DoesItemExist(panel.PanelID);
 						// A panel not yet listed is added and registered with MapManager so it
 						// stays listed after a reset, but it is not selected.
-						if(!PanelSelector.DoesItemExist(LWindow.PanelID)){
-							PanelSelector.AddItem(LWindow.PanelID);
-							MapManager.Instance.AddMapPanel(LWindow.PanelID);
+						if(!PanelSelector.DoesItemExist(panel.PanelID)){
+							PanelSelector.AddItem(panel.PanelID);
+							MapManager.Instance.AddMapPanel(panel.PanelID);
 						}
 						else
-							PanelSelector.Selection = LWindow.PanelID;
+							PanelSelector.Selection = panel.PanelID;
 					}
 					// The current panel changes without hiding the old one or showing the new one.
-					m_currentMapPanel = LWindow;
+					m_currentMapPanel = panel;
 					break;
 				}
 			}
@@ -217,26 +217,26 @@ namespace WELRENIX.GUI
 			}
 			else
 			{
-				foreach(MapWindow LWindow in MapPanels)
+				foreach(MapWindow panel in MapPanels)
 				{
-					if(LWindow.IsLocationInThisWindow(SceneManager.Instance.CurrentScene.ID))
+					if(panel.IsLocationInThisWindow(SceneManager.Instance.CurrentScene.ID))
 					{
 						// Unlike Show, the flag is not set here, so this selection change may also
 						// run OnChangePanel and swap the visible panel.
-						PanelSelector.Selection = LWindow.PanelID;
-						m_currentMapPanel = LWindow;
-						LWindow.FocusOnCurrentLocation();
+						PanelSelector.Selection = panel.PanelID;
+						m_currentMapPanel = panel;
+						panel.FocusOnCurrentLocation();
 						break;
 					}
 				}
 			}
 		}
 
-		private void OnEscPressed(string obj)
+		private void OnEscPressed(string id)
 		{
 			// Only the "map" Esc entry closes the map, posted as a message so Hide runs through
 			// the same handler path.
-			if (obj == "map") {
+			if (id == "map") {
 				GuiManager.Instance.Post(GuiMessages.HideMap);
 			}
 		}

@@ -38,9 +38,9 @@ namespace WELRENIX.GUI
 
 		public bool IsLocationInThisWindow(string LocationID)
 		{
-			foreach(MapLocation LLocation in m_objects)
+			foreach(MapLocation location in m_objects)
 			{
-				if(LLocation.UniqueID == LocationID)
+				if(location.UniqueID == LocationID)
 				{
 					return true;
 				}
@@ -53,23 +53,23 @@ namespace WELRENIX.GUI
 		/// </summary>
 		public bool MakeLocationCurrent(string LocationID)
 		{
-			MapLocation LLocationToMakeCurrent = null;
-			foreach(MapLocation LLocation in m_objects)
+			MapLocation locationToMakeCurrent = null;
+			foreach(MapLocation location in m_objects)
 			{
-				if(LLocation.UniqueID == LocationID)
+				if(location.UniqueID == LocationID)
 				{
-					LLocationToMakeCurrent = LLocation;
+					locationToMakeCurrent = location;
 					break;
 				}
 			}
-			if(LLocationToMakeCurrent != null)
+			if(locationToMakeCurrent != null)
 			{
 				// The old marker is cleared before the new is set, so making the same location
 				// current again leaves it marked.
 				if(m_CurrentLocation != null)
 					m_CurrentLocation.CurrentLocation = false;
-				LLocationToMakeCurrent.CurrentLocation = true;
-				m_CurrentLocation = LLocationToMakeCurrent;
+				locationToMakeCurrent.CurrentLocation = true;
+				m_CurrentLocation = locationToMakeCurrent;
 				return true;
 			}
 			else

@@ -198,14 +198,9 @@ namespace WELRENIX.GUI
 		{
 			if (OnButton1Handler != null)
             {
-                var callback = OnButton1Handler;
-                if (callback != null)
-                {
-                    callback();
-                    callback = null;
-                    Hide();
-                    return;
-                }
+                OnButton1Handler();
+                Hide();
+                return;
             }
             if (m_type == DialogType.OkCancel || m_type == DialogType.YesNo)
             {
@@ -220,14 +215,9 @@ namespace WELRENIX.GUI
 		{
 			if (OnButton2Handler != null)
             {
-                var callback = OnButton2Handler;
-                if (callback != null)
-                {
-                    callback();
-                    callback = null;
-                    Hide();
-                    return;
-                }
+                OnButton2Handler();
+                Hide();
+                return;
             }
             Hide();
         }

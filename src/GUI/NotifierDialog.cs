@@ -47,7 +47,7 @@ namespace WELRENIX.GUI
 			base.Show ();
 		}
 
-		private void OnEscPressed(string obj)
+		private void OnEscPressed(string id)
 		{
 			// Escape closes the dialog without running the OK callback.
 			Hide();

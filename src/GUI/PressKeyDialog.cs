@@ -17,11 +17,11 @@ namespace WELRENIX.GUI
 		public WelrenixLabel Command = null;
 		public string OnClickSound = string.Empty;
 		private List<KeyCode> m_ignoreList = null;
-		private KeyCode handling = KeyCode.None;
+		private KeyCode m_handledKey = KeyCode.None;
 
 		protected override void DoAwake()
 		{
-			// Set before base.DoAwake, presumably so the base reads it during wake.
+			// This dialog posts no DialogLaunched or DialogClosed events.
 			m_postEvents = false;
 			base.DoAwake();
 		}
@@ -64,8 +64,8 @@ namespace WELRENIX.GUI
 				{
 					// OnGUI raises several events per frame; remembering the key stops one press
 					// from being handled twice.
-					if (handling == e.keyCode) return;
-					handling = e.keyCode;
+					if (m_handledKey == e.keyCode) return;
+					m_handledKey = e.keyCode;
 					if(m_ignoreList != null)
 					{
 						// An ignored key is still remembered, so pressing it again is skipped at

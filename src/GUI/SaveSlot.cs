@@ -5,7 +5,7 @@ using WelrenixCheckbox = WELRENIX.GUI.Objects.WelrenixCheckbox;
 using WelrenixTexture = WELRENIX.GUI.Objects.WelrenixTexture;
 using SoundManager = WELRENIX.Sound.SoundManager;
 using GameSave = WELRENIX.Save.GameSave;
-using GameSaveDeleted = WELRENIX.GUI.Windows.Events.DeleteSaveFile;
+using DeleteSaveFile = WELRENIX.GUI.Windows.Events.DeleteSaveFile;
 using WelrenixLocalization = WELRENIX.Utility.WelrenixLocalization;
 using WELRENIX.Main;
 using System;
@@ -194,7 +194,7 @@ namespace WELRENIX.GUI
         private void OnDeleteSaveFileConfirmed()
         {
             // Fire off the event to delete the save file
-            EventManager.Instance.Post(new GameSaveDeleted(SaveInfo));
+            EventManager.Instance.Post(new DeleteSaveFile(SaveInfo));
         }
 
         /// <summary>

@@ -250,9 +250,9 @@ namespace WELRENIX.GUI
             // Folds the current effective volume into the modifier and sets the base volume to 1,
             // so the fade starts from what is heard now. For example volume 0.5 with modifier 0.8
             // becomes volume 1 with modifier 0.4, then fades to the slider value over 0.5 seconds.
-            float temp = m_music.Volume * m_music.VolumeModifier;
+            float effectiveVolume = m_music.Volume * m_music.VolumeModifier;
             m_music.Volume = 1f;
-            m_music.VolumeModifier = temp;
+            m_music.VolumeModifier = effectiveVolume;
             m_music.AddState(new FadeVolumeModifierState(MusicVolume.SliderValue, 0.5f));
 
             // The preview clips take the slider values directly so the first slider drag plays at

@@ -84,12 +84,11 @@ namespace WELRENIX.GUI
             }
         }
 
-        private void ShowTip(GameObject obj, TipData tip)
+        private void ShowTip(GameObject prefab, TipData tip)
         {
             // Each tip is a new instance parented under this object. The dialog destroys itself
             // after its fade-out.
-            GameObject newObj = GuiManager.Instance.GuiInterface.AddChild(this.gameObject, obj);
-            Vector3 vPosition = newObj.transform.localPosition;
+            GameObject newObj = GuiManager.Instance.GuiInterface.AddChild(this.gameObject, prefab);
             // Centred on the parent at a fixed depth, whatever position the prefab had.
             newObj.transform.localPosition = new Vector3(0, 0, -5);            
             TipDialog diag = newObj.GetComponent<TipDialog>();
