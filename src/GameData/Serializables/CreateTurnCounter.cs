@@ -38,8 +38,8 @@ namespace WELRENIX.GameData.Serializables
             }
 
             // For example, ID "#instance_timer" with caller "door" gives "door_timer".
-            string waiterID = ID.Replace("#instance", callerID);
-            TurnCounter tc = new TurnCounter(waiterID, currentCount, Repeat, callerID, LinkUseCount, UpdateFunction, ExpireFunction);
+            string counterID = ID.Replace("#instance", callerID);
+            TurnCounter tc = new TurnCounter(counterID, currentCount, Repeat, callerID, LinkUseCount, UpdateFunction, ExpireFunction);
             TurnManager.Instance.RegisterTurnCounter(tc);
         }
 

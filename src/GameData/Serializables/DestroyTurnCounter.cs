@@ -17,8 +17,8 @@ namespace WELRENIX.GameData.Serializables
             if (!string.IsNullOrEmpty(ID))
             {
                 string callerID = GetTargetID(interactionData, null);
-                string waiterID = ID.Replace("#instance", callerID);
-                TurnManager.Instance.RemoveTurnCounter(waiterID);
+                string counterID = ID.Replace("#instance", callerID);
+                TurnManager.Instance.RemoveTurnCounter(counterID);
             }
         }
     }

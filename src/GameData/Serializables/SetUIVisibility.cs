@@ -26,7 +26,7 @@ namespace WELRENIX.GameData.Serializables
                 if (string.IsNullOrEmpty(UIObjects))
                     EventManager.Instance.Post(new SetUiVisibilityEvent(isVisible, FadeDuration));
                 else
-                    EventManager.Instance.Post(new SetUiVisibilityEvent(isVisible, FadeDuration, UIObjects.Split(',').OfType<string>().ToList()));
+                    EventManager.Instance.Post(new SetUiVisibilityEvent(isVisible, FadeDuration, UIObjects.Split(',').ToList()));
             }
 		}
     }

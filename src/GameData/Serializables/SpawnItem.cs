@@ -23,8 +23,8 @@ namespace WELRENIX.GameData.Serializables
 		{
             // For example, path "Fx" and name "Spark" load "Fx/Spark", with separators normalised
             // to forward slashes.
-            string folderPath = Path.Combine(ResourcesPath, PrefabName);
-            string formattedPath = folderPath.Replace(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+            string prefabPath = Path.Combine(ResourcesPath, PrefabName);
+            string formattedPath = prefabPath.Replace(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
             GameObject loadedObject = Resources.Load(formattedPath) as GameObject;
             if(loadedObject == null)
             {
@@ -62,10 +62,10 @@ namespace WELRENIX.GameData.Serializables
 					
 					if ( !string.IsNullOrEmpty(targetID) )
 					{
-						WelrenixSceneItem pis = GetTargetWelrenixItem<WelrenixSceneItem>(targetID);
-						if(pis != null)
+						WelrenixSceneItem sourceItem = GetTargetWelrenixItem<WelrenixSceneItem>(targetID);
+						if(sourceItem != null)
 						{
-							Vector3 otherPosition = pis.transform.position;
+							Vector3 otherPosition = sourceItem.transform.position;
 							// The object is moved 0.1 closer on z so it sits in front of the
 							// source item.
 							spawnedObject.transform.position = new Vector3(otherPosition.x, otherPosition.y, otherPosition.z - 0.1f); //Move the particle in front of the object we spawned off of
