@@ -141,19 +141,12 @@ namespace WELRENIX.Main {
 					return null;
 				}
 
-				Scene	toReturn;
-
 				// FirstOrDefault returns a default pair with a null Value when nothing matches.
 				// When several scenes share a number, which one is returned depends on dictionary
 				// order.
 				KeyValuePair<string, Scene>	entry = m_scenes.FirstOrDefault(sceneEntry=> sceneEntry.Value.Number == sceneNumber);
 
-				toReturn = entry.Value;
-
-				if(toReturn != null)
-					return toReturn;
-
-				return null;
+				return entry.Value;
 			}
 
 			/// <summary>
@@ -187,10 +180,10 @@ namespace WELRENIX.Main {
 
 				if(stateData != null)
 				{
-					Scene	sceneData = GetScene(stateData.UniqueID);
+					Scene	scene = GetScene(stateData.UniqueID);
 
-					if(sceneData != null)
-						currentState = sceneData.GetState(stateData.StateID);
+					if(scene != null)
+						currentState = scene.GetState(stateData.StateID);
 				}
 
 				return currentState;

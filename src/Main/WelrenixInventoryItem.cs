@@ -211,11 +211,11 @@ namespace WELRENIX.Main {
 					{
 						base.DoStart ();
 
-						InventoryItem isavedItem = InventoryManager.Instance.GetInventoryItem(UniqueID);
+						InventoryItem inventoryItem = InventoryManager.Instance.GetInventoryItem(UniqueID);
 						if(EquippedMarker != null){
 							// Restores the equipped marker straight from saved data with no fade,
 							// so a loaded game shows it at once.
-							if(isavedItem.Equipped)
+							if(inventoryItem.Equipped)
 								EquippedFader.Alpha = 1.0f;
 							else
 								EquippedFader.Alpha = 0.0f;

@@ -103,7 +103,7 @@ namespace WELRENIX.Main
             }
             else
             {
-                Debugger.LogFormat(Debugger.Severity.Error, "WelrenixScene::ChangeState - Scene was told to change to state with id {0}, but it was not found.", new object[] { id });
+                Debugger.LogFormat(Debugger.Severity.Error, "WelrenixScene::ChangeState - Scene was told to change to state with id {0}, but it was not found.", id);
             }
 
             return found;

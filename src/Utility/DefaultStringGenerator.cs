@@ -72,7 +72,7 @@ namespace WELRENIX.Utility
 
 			if( !string.IsNullOrEmpty( replaceWhat ) && msg.Contains( replaceWhat ) && !string.IsNullOrEmpty( replaceWith ) )
 			{
-				char[] sop = new char[] {'.', '!', '?', ';'};
+				char[] sentenceEnds = new char[] {'.', '!', '?', ';'};
 
 				// Ends because each pass removes one occurrence, unless replaceWith itself
 				// contains replaceWhat.
@@ -97,7 +97,7 @@ namespace WELRENIX.Utility
 					// The noun starts a sentence when only spaces come before it and its colour tag,
 					// or when that text ends in one of . ! ? ; — e.g. "Done. X" gives true.
 					bool startOfSentence = string.IsNullOrEmpty( trimmedPrefix ) || 
-											trimmedPrefix.LastIndexOfAny( sop ) == trimmedPrefix.Length - 1;
+											trimmedPrefix.LastIndexOfAny( sentenceEnds ) == trimmedPrefix.Length - 1;
 					
 					// The colour tag is removed along with the noun and put back in front of the
 					// replacement, so the article ends up before the tag: "[ff0000]door" becomes

@@ -52,10 +52,10 @@ namespace WELRENIX.Utility
             EventManager.Instance.Unsubscribe<TransitionReadyEvent>(OnTransitionReady);
 
             // Load item instances
-            ItemInstanceContainer itemInstance = LoadData<ItemInstanceContainer>(m_data.Difficulty, "ItemInstances");
+            ItemInstanceContainer itemInstances = LoadData<ItemInstanceContainer>(m_data.Difficulty, "ItemInstances");
 
             // Load global states
-            GlobalStateContainer globalState = LoadData<GlobalStateContainer>(m_data.Difficulty, "GlobalStates");
+            GlobalStateContainer globalStates = LoadData<GlobalStateContainer>(m_data.Difficulty, "GlobalStates");
 
             // Load scene data
             SceneDataContainer sceneData = LoadData<SceneDataContainer>(m_data.Difficulty, "SceneData");
@@ -66,7 +66,7 @@ namespace WELRENIX.Utility
             persistedData.Difficulty = m_data.Difficulty;
             // Save data must be built before SaveSystem.Initialize, because the global-state
             // lookups below read from it.
-            persistedData.Initialize(itemInstance.ItemInstances, globalState.GlobalStates, sceneData.SavedSceneData, false);
+            persistedData.Initialize(itemInstances.ItemInstances, globalStates.GlobalStates, sceneData.SavedSceneData, false);
             SaveSystem.Instance.Initialize(persistedData);
 
             // Update states affected by this save file
