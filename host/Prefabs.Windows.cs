@@ -8,7 +8,7 @@ using WELRENIX.GUI.Windows.Menus;
 namespace WELRENIX.Host
 {
 	/// <summary>
-	/// The remaining windows: achievements and text pages (modes of the options window), tips and the map.
+	/// The windows of achievements and text pages (modes of the options window), tips and the map.
 	/// </summary>
 	public static partial class Prefabs
 	{

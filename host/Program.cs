@@ -4,7 +4,7 @@ using System.IO;
 namespace WELRENIX.Host
 {
 	/// <summary>
-	/// The start: reads the player's commands, one a line, from standard input or from the file given
+	/// Reads the player's commands, one a line, from standard input or from the file given
 	/// as the first argument, and hands them to a session.
 	/// </summary>
 	public static class Program

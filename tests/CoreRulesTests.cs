@@ -18,7 +18,7 @@ using Xunit;
 namespace WELRENIX.Tests
 {
 	/// <summary>
-	/// The rules the build rests on, run in this process through the first commit's classes on the
+	/// The rules the game rests on, run in this process through the game's own classes on the
 	/// engine stand-in.
 	/// </summary>
 	public class CoreRulesTests

@@ -10,7 +10,7 @@ using static WELRENIX.Tests.HostRun;
 namespace WELRENIX.Tests
 {
 	/// <summary>
-	/// The remaining windows as a player meets them: achievements and help pages in the options
+	/// The windows as a player meets them: achievements and help pages in the options
 	/// window, tips, the map, the language file, message boxes from the data.
 	/// </summary>
 	public class WindowsTests

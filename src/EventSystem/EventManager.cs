@@ -115,18 +115,18 @@ namespace WELRENIX.EventSystem
 
                     if (m_handlers.ContainsKey(t))
                     {
-                        List<Delegate> itemsToClear = m_handlers[t];
+                        List<Delegate> handlers = m_handlers[t];
                         foreach (Delegate i in m_handlers[t])
                         {
                             if (i.Equals(handler))
                             {
-                                itemsToClear.Remove(handler);
+                                handlers.Remove(handler);
                                 break;
                             }
                         }
 
                         // For cleanup
-                        if (itemsToClear.Count == 0) m_handlers.Remove(t);
+                        if (handlers.Count == 0) m_handlers.Remove(t);
                     }
                 }
                 catch (Exception e)

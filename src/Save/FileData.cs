@@ -22,10 +22,10 @@ namespace WELRENIX.Save
         #region Properties
 
         /// <summary>
-        /// The File_Name property represents the name of the file not including
+        /// The FileName property represents the name of the file not including
         /// the file extension or the file's location.  If the file is "cap.welrenix"
         /// then the value of this property will be "cap"  Setting this value
-        /// will change the name of the File_Fullname path when creating new
+        /// will change the name of the FullName path when creating new
         /// instances.
         /// </summary>
         public string FileName
@@ -45,7 +45,7 @@ namespace WELRENIX.Save
             set { directory = value; }
         }
         /// <summary>
-        /// The File_Fullname property represents the name of the file
+        /// The FullName property represents the name of the file
         /// including the file extension.  If the file is "cap.welrenix" then
         /// the value of this property will be "cap.welrenix"
         /// </summary>
@@ -73,7 +73,7 @@ namespace WELRENIX.Save
         }
 
         /// <summary>
-        /// The File_Extension property represents the file's extension
+        /// The Extension property represents the file's extension
         /// attribute.  If the file is "cap.welrenix" then the value of this
         /// property will be ".welrenix"
         /// </summary>
@@ -83,7 +83,7 @@ namespace WELRENIX.Save
             set { extension = value; }
         }
         /// <summary>
-        /// The File_Last_Modified property represents the date the file
+        /// The LastModified property represents the date the file
         /// was last modified.  
         /// </summary>
         public DateTime LastModified
